@@ -1,0 +1,224 @@
+namespace SalesVision.Properties {
+    using System;
+    
+    /// <summary>
+    ///   A strongly-typed resource class, for looking up localized strings, etc.
+    /// </summary>
+    [global::System.CodeDom.Compiler.GeneratedCodeAttribute("System.Resources.Tools.StronglyTypedResourceBuilder", "4.0.0.0")]
+    [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+    [global::System.Runtime.CompilerServices.CompilerGeneratedAttribute()]
+    internal class Resources {
+        
+        private static global::System.Resources.ResourceManager resourceMan;
+        
+        private static global::System.Globalization.CultureInfo resourceCulture;
+        
+        internal Resources() {
+        }
+        
+        /// <summary>
+        ///   Returns the cached ResourceManager instance used by this class.
+        /// </summary>
+        internal static global::System.Resources.ResourceManager ResourceManager {
+            get {
+                if (object.ReferenceEquals(resourceMan, null)) {
+                    resourceMan = new global::System.Resources.ResourceManager("SalesVision.Properties.Resources", typeof(Resources).Assembly);
+                }
+                return resourceMan;
+            }
+        }
+        
+        /// <summary>
+        ///   Overrides the current thread's CurrentUICulture property for all
+        ///   resource lookups using this strongly typed resource class.
+        /// </summary>
+        internal static global::System.Globalization.CultureInfo Culture {
+            get {
+                return resourceCulture;
+            }
+            set {
+                resourceCulture = value;
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Παρουσιάστηκε ένα μη αναμενόμενο σφάλμα. Η ενέργεια δεν ολοκ....
+        /// </summary>
+        internal static string GeneralExceptionMessage {
+            get {
+                return ResourceManager.GetString("GeneralExceptionMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Θέλετε σίγουρα να διαγράψετε τα επιλεγμένα στοιχεία;.
+        /// </summary>
+        internal static string DeleteDataConfirmationMessage {
+            get {
+                return ResourceManager.GetString("DeleteDataConfirmationMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Θέλετε σίγουρα να διαγράψετε τον επιλεγμένο πελάτη;.
+        /// </summary>
+        internal static string DeleteCustomerConfirmationMessage {
+            get {
+                return ResourceManager.GetString("DeleteCustomerConfirmationMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to SalesVisionData.mdb.
+        /// </summary>
+        internal static string DatabaseFileName {
+            get {
+                return ResourceManager.GetString("DatabaseFileName", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Η βάση δεδομένων δεν βρέθηκε στο φάκελο {0}. Επιλέξτε το φάκ....
+        /// </summary>
+        internal static string DatabaseNotFoundMessage {
+            get {
+                return ResourceManager.GetString("DatabaseNotFoundMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Πεδία.
+        /// </summary>
+        internal static string FieldsText {
+            get {
+                return ResourceManager.GetString("FieldsText", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Περίοδος.
+        /// </summary>
+        internal static string PeriodText {
+            get {
+                return ResourceManager.GetString("PeriodText", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Ο εκτυπωτής δεν είναι έγκυρος..
+        /// </summary>
+        internal static string InvalidPrinterError {
+            get {
+                return ResourceManager.GetString("InvalidPrinterError", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Ο επιλεγμένος εκτυπωτής δεν είναι έγκυρος. Επιλέξτε άλλον εκ....
+        /// </summary>
+        internal static string InvalidPrinterErrorMessage {
+            get {
+                return ResourceManager.GetString("InvalidPrinterErrorMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Δεν έχει οριστεί εκτυπωτής. Ορίστε εκτυπωτή από τη Διαμόρφωσ....
+        /// </summary>
+        internal static string PrinterNotSetErrorMessage {
+            get {
+                return ResourceManager.GetString("PrinterNotSetErrorMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Δεν υπάρχει εγκατεστημένος εκτυπωτής..
+        /// </summary>
+        internal static string NoInstalledPrintersMessage {
+            get {
+                return ResourceManager.GetString("NoInstalledPrintersMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Κανένας από τους επιλεγμένους πελάτες δεν έχει διεύθυνση e-m....
+        /// </summary>
+        internal static string NoEmailsFoundMessage {
+            get {
+                return ResourceManager.GetString("NoEmailsFoundMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε πρώτα την περιγραφή του εσόδου..
+        /// </summary>
+        internal static string NoRevenueDescriptionInsertedMessage {
+            get {
+                return ResourceManager.GetString("NoRevenueDescriptionInsertedMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Θέλετε σίγουρα να επαναφέρετε τις αρχικές ρυθμίσεις των πινά....
+        /// </summary>
+        internal static string ResetGridSettingsConfirmation {
+            get {
+                return ResourceManager.GetString("ResetGridSettingsConfirmation", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Αποθήκευση δεδομένων....
+        /// </summary>
+        internal static string SavingDataMessage {
+            get {
+                return ResourceManager.GetString("SavingDataMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Επιλέξτε πρώτα έναν πελάτη..
+        /// </summary>
+        internal static string SelectCustomerMessage {
+            get {
+                return ResourceManager.GetString("SelectCustomerMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Μετά τη μεταφορά η άδεια χρήσης σε αυτόν τον υπολογιστή θα κ....
+        /// </summary>
+        internal static string TransferLicenseConfirmationMessage {
+            get {
+                return ResourceManager.GetString("TransferLicenseConfirmationMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Η μεταφορά της άδειας χρήσης απέτυχε. Μόνο μια καταχωρημένη ....
+        /// </summary>
+        internal static string TransferLicenseFailedMessage {
+            get {
+                return ResourceManager.GetString("TransferLicenseFailedMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Έχετε σημειώσει το Registration Number για τον άλλον υπολογι....
+        /// </summary>
+        internal static string TransferLicenseFormCloseConfirmationMessage {
+            get {
+                return ResourceManager.GetString("TransferLicenseFormCloseConfirmationMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχουν αλλαγές που δεν έχουν αποθηκευτεί και θα χαθούν. Θέ....
+        /// </summary>
+        internal static string UnsavedDataOnRefreshDataMessage {
+            get {
+                return ResourceManager.GetString("UnsavedDataOnRefreshDataMessage", resourceCulture);
+            }
+        }
+    }
+}
