@@ -22,7 +22,7 @@ namespace SalesVision.Tests
             Execute(folder, File.ReadAllText(Application.DataPath + "SalesVisionData.sql"));
             // Data's static constructor opens the database this file names, on first use of Data.
             File.WriteAllText(Application.DataPath + "DatabaseFilePath.txt", folder);
-            // The exceptions timer polls WININET, which has nothing to do with these tests.
+            // The exceptions timer checks the network every 60 ms, which these tests do not need.
             ExceptionHandler.Enabled = false;
             Data.DatabaseFilePath = folder;
             Data.GetAllData();
