@@ -20,16 +20,41 @@ namespace SalesVision.Tests
         /// <summary>The button pressed on each message box: Yes or OK by default.</summary>
         public DialogResult Answer = DialogResult.Yes;
 
+        /// <summary>
+        /// The file name a file dialog (also a form of Mono's) gets before it is accepted; print and
+        /// other common dialogs are accepted as they are.
+        /// </summary>
+        public string FileName;
+
+        /// <summary>Gets each other window that the code shows modally, once each time it is shown.</summary>
+        public Action<Form> Modal;
+
+        private readonly HashSet<Form> handled = new HashSet<Form>();
+
         public Ui()
         {
             timer.Tick += delegate
             {
-                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+                Form[] forms = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+                // A window closed since is answered again when shown again.
+                handled.IntersectWith(forms);
+                foreach (Form form in forms)
                 {
                     if (form.GetType().Name == "MessageBoxForm" && form.DialogResult == DialogResult.None)
                     {
                         Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
                         form.DialogResult = Answer;
+                    }
+                    else if (form.GetType().Name == "DialogForm" && handled.Add(form))
+                    {
+                        object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                        if (dialog is FileDialog)
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = FileName;
+                        ((Button)form.AcceptButton).PerformClick();
+                    }
+                    else if (Modal != null && form.Modal && handled.Add(form))
+                    {
+                        Modal(form);
                     }
                 }
             };

@@ -220,5 +220,14 @@ namespace SalesVision.Properties {
                 return ResourceManager.GetString("UnsavedDataOnRefreshDataMessage", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Η αρχική ημερομηνία είναι μεταγενέστερη της τελικής..
+        /// </summary>
+        internal static string FromDateAfterToDateMessage {
+            get {
+                return ResourceManager.GetString("FromDateAfterToDateMessage", resourceCulture);
+            }
+        }
     }
 }

@@ -646,8 +646,8 @@ namespace SalesVision.Reporting
             report.Fields["MixedJanuaryField"].Value = additionalValues[2];
             report.Fields["MixedFebruaryField"].Value = additionalValues[3];
             report.Fields["MixedMarchField"].Value = additionalValues[4];
-            report.Fields["MixedMayField"].Value = additionalValues[5];
-            report.Fields["MixedAprilField"].Value = additionalValues[6];
+            report.Fields["MixedMayField"].Value = additionalValues[6];
+            report.Fields["MixedAprilField"].Value = additionalValues[5];
             report.Fields["MixedJuneField"].Value = additionalValues[7];
             report.Fields["MixedJulyField"].Value = additionalValues[8];
             report.Fields["MixedAugustField"].Value = additionalValues[9];
@@ -660,10 +660,10 @@ namespace SalesVision.Reporting
             dt.Columns.Add("XData", typeof(String));
             dt.Columns.Add("YData", typeof(Double));
             // The chart takes additionalValues[2] to [13] in array order. Labels are the loop
-            // index followed by ο, so they run from 0ο to 11ο.
-            for (int i=0; i<12; i++)
+            // index followed by ο, so they run from 1ο to 12ο.
+            for (int i=1; i<13; i++)
             {
-                dt.Rows.Add(i.ToString() + "ο", additionalValues[i + 2]);
+                dt.Rows.Add(i.ToString() + "ο", additionalValues[i + 1]);
             }
             report.Fields["Chart1SubreportField"].Subreport.DataSource.Recordset = dt;
 
@@ -1208,6 +1208,34 @@ namespace SalesVision.Reporting
 
         public static void ShowCustomersLabelsReportForm(int[] customerIDs)
         {
+            ReportsForm formReports = new ReportsForm(Report.CustomersLabelsReport);
+            if (formReports.ShowDialog() == DialogResult.OK)
+            {
+                if (formReports.Result == ReportsFormResult.Preview)
+                {
+                    PreviewCustomersLabelsReport(customerIDs, formReports.SelectedCustomersOnly);
+                }
+                else if (formReports.Result == ReportsFormResult.Print)
+                {
+                    PrintCustomersLabelsReport(customerIDs, formReports.SelectedCustomersOnly);
+                }
+                else if (formReports.Result == ReportsFormResult.PageSetup)
+                {
+                    Reporting.Reports.ReportPageSetup(pageSettings);
+                }
+                else if (formReports.Result == ReportsFormResult.ExportToPdf)
+                {
+                    Reporting.Reports.ExportCustomersLabelsReportToFile(ExportFileType.Pdf, customerIDs, formReports.SelectedCustomersOnly);
+                }
+                else if (formReports.Result == ReportsFormResult.ExportToHtml)
+                {
+                    Reporting.Reports.ExportCustomersLabelsReportToFile(ExportFileType.Html, customerIDs, formReports.SelectedCustomersOnly);
+                }
+                else if (formReports.Result == ReportsFormResult.ExportToRtf)
+                {
+                    Reporting.Reports.ExportCustomersLabelsReportToFile(ExportFileType.Rtf, customerIDs, formReports.SelectedCustomersOnly);
+                }
+            }
         }
 
         #endregion
