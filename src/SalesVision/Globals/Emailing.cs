@@ -26,6 +26,13 @@ namespace SalesVision.Globals
                 return;
             }
             mailstring = mailstring + emails.Remove(emails.Length - 1, 1);
+            // Mono 6.6 and later find xdg-open for a URL but never run it (mono/mono#19836), so
+            // on Linux the address goes to xdg-open itself, which opens the user's mail client.
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+            {
+                Process.Start(new ProcessStartInfo("xdg-open", "\"" + mailstring + "\"") { UseShellExecute = false });
+                return;
+            }
             Process.Start(mailstring,"");
         }
     }

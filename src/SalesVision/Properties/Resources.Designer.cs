@@ -220,5 +220,68 @@ namespace SalesVision.Properties {
                 return ResourceManager.GetString("UnsavedDataOnRefreshDataMessage", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε το όνομα της περιόδου..
+        /// </summary>
+        internal static string PeriodNameRequiredMessage {
+            get {
+                return ResourceManager.GetString("PeriodNameRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη περίοδος με αυτό το όνομα..
+        /// </summary>
+        internal static string PeriodExistsMessage {
+            get {
+                return ResourceManager.GetString("PeriodExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Επιλέξτε την περίοδο της επιχείρησης. Κάθε περίοδος έχει μία....
+        /// </summary>
+        internal static string BusinessPeriodRequiredMessage {
+            get {
+                return ResourceManager.GetString("BusinessPeriodRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε την επωνυμία της επιχείρησης..
+        /// </summary>
+        internal static string BusinessNameRequiredMessage {
+            get {
+                return ResourceManager.GetString("BusinessNameRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε το επώνυμο του πελάτη..
+        /// </summary>
+        internal static string CustomerLastNameRequiredMessage {
+            get {
+                return ResourceManager.GetString("CustomerLastNameRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη πελάτης με αυτό το επώνυμο και όνομα..
+        /// </summary>
+        internal static string CustomerExistsMessage {
+            get {
+                return ResourceManager.GetString("CustomerExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη πελάτης με αυτόν τον κωδικό..
+        /// </summary>
+        internal static string CustomerCustomIDExistsMessage {
+            get {
+                return ResourceManager.GetString("CustomerCustomIDExistsMessage", resourceCulture);
+            }
+        }
     }
 }
