@@ -220,5 +220,50 @@ namespace SalesVision.Properties {
                 return ResourceManager.GetString("UnsavedDataOnRefreshDataMessage", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε τον αριθμό παραστατικού του εξόδου..
+        /// </summary>
+        internal static string ExpenseDocumentNoRequiredMessage {
+            get {
+                return ResourceManager.GetString("ExpenseDocumentNoRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη έξοδο με αυτόν τον αριθμό παραστατικού..
+        /// </summary>
+        internal static string ExpenseDocumentNoExistsMessage {
+            get {
+                return ResourceManager.GetString("ExpenseDocumentNoExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη απόδειξη με αυτόν τον αύξοντα αριθμό..
+        /// </summary>
+        internal static string ReceiptSerialNumberExistsMessage {
+            get {
+                return ResourceManager.GetString("ReceiptSerialNumberExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Η βάση δεδομένων χρησιμοποιείται αυτή τη στιγμή. Δοκιμάστε ξ....
+        /// </summary>
+        internal static string DatabaseInUseMessage {
+            get {
+                return ResourceManager.GetString("DatabaseInUseMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Τα τρέχοντα δεδομένα θα αντικατασταθούν από το αντίγραφο ασφ....
+        /// </summary>
+        internal static string RestoreConfirmationMessage {
+            get {
+                return ResourceManager.GetString("RestoreConfirmationMessage", resourceCulture);
+            }
+        }
     }
 }
