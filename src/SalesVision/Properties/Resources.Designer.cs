@@ -222,6 +222,114 @@ namespace SalesVision.Properties {
         }
 
         /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε το όνομα της περιόδου..
+        /// </summary>
+        internal static string PeriodNameRequiredMessage {
+            get {
+                return ResourceManager.GetString("PeriodNameRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη περίοδος με αυτό το όνομα..
+        /// </summary>
+        internal static string PeriodExistsMessage {
+            get {
+                return ResourceManager.GetString("PeriodExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Επιλέξτε την περίοδο της επιχείρησης. Κάθε περίοδος έχει μία....
+        /// </summary>
+        internal static string BusinessPeriodRequiredMessage {
+            get {
+                return ResourceManager.GetString("BusinessPeriodRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε την επωνυμία της επιχείρησης..
+        /// </summary>
+        internal static string BusinessNameRequiredMessage {
+            get {
+                return ResourceManager.GetString("BusinessNameRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε το επώνυμο του πελάτη..
+        /// </summary>
+        internal static string CustomerLastNameRequiredMessage {
+            get {
+                return ResourceManager.GetString("CustomerLastNameRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη πελάτης με αυτό το επώνυμο και όνομα..
+        /// </summary>
+        internal static string CustomerExistsMessage {
+            get {
+                return ResourceManager.GetString("CustomerExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη πελάτης με αυτόν τον κωδικό..
+        /// </summary>
+        internal static string CustomerCustomIDExistsMessage {
+            get {
+                return ResourceManager.GetString("CustomerCustomIDExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Εισάγετε τον αριθμό παραστατικού του εξόδου..
+        /// </summary>
+        internal static string ExpenseDocumentNoRequiredMessage {
+            get {
+                return ResourceManager.GetString("ExpenseDocumentNoRequiredMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη έξοδο με αυτόν τον αριθμό παραστατικού..
+        /// </summary>
+        internal static string ExpenseDocumentNoExistsMessage {
+            get {
+                return ResourceManager.GetString("ExpenseDocumentNoExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Υπάρχει ήδη απόδειξη με αυτόν τον αύξοντα αριθμό..
+        /// </summary>
+        internal static string ReceiptSerialNumberExistsMessage {
+            get {
+                return ResourceManager.GetString("ReceiptSerialNumberExistsMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Η βάση δεδομένων χρησιμοποιείται αυτή τη στιγμή. Δοκιμάστε ξ....
+        /// </summary>
+        internal static string DatabaseInUseMessage {
+            get {
+                return ResourceManager.GetString("DatabaseInUseMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Τα τρέχοντα δεδομένα θα αντικατασταθούν από το αντίγραφο ασφ....
+        /// </summary>
+        internal static string RestoreConfirmationMessage {
+            get {
+                return ResourceManager.GetString("RestoreConfirmationMessage", resourceCulture);
+            }
+        }
+
+        /// <summary>
         ///   Looks up a localized string similar to Η αρχική ημερομηνία είναι μεταγενέστερη της τελικής..
         /// </summary>
         internal static string FromDateAfterToDateMessage {
