@@ -1,20 +1,32 @@
 namespace SalesVision
 {
+    using System;
     using System.Drawing.Printing;
     using System.Windows.Forms;
+    using Application = global::SalesVision.Globals.Application;
 
     /// <summary>
-    /// The modal preview of a document's pages: WinForms' own preview window, whose PrintPreviewControl
-    /// fills it under a toolbar with the print (the document on its printer), zoom, pages and close
-    /// buttons.
+    /// Shows the pages of a document, and prints it on the document's printer.
     /// </summary>
-    public class PrintPreviewForm : PrintPreviewDialog
+    public partial class PrintPreviewForm : Form
     {
         public PrintPreviewForm(PrintDocument document)
         {
-            this.Document = document;
-            this.Text = "Προεπισκόπηση εκτύπωσης";
-            this.WindowState = FormWindowState.Maximized;
+            this.InitializeComponent();
+            this.previewControl.Document = document;
+        }
+
+        private void printBtn_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                this.previewControl.Document.Print();
+            }
+            catch (Exception ex)
+            {
+                MessageBox.Show(global::SalesVision.Properties.Resources.GeneralExceptionMessage, Application.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                ExceptionHandler.RecordException(ex);
+            }
         }
     }
 }

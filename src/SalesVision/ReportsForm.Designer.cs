@@ -90,6 +90,7 @@ namespace SalesVision
             this.labelsPanel.AutoSize = true;
             this.labelsPanel.Controls.AddRange(new Control[] { this.selectedCustomersOnlyChkBox, this.printHomeDataChkBox, this.includeFatherNameChkBox, this.labelsFormatCmbBox, this.fontBtn, this.customLabelPanel });
             this.labelsPanel.FlowDirection = FlowDirection.TopDown;
+            this.labelsPanel.WrapContents = false;
             this.selectedCustomersOnlyChkBox.AutoSize = true;
             this.selectedCustomersOnlyChkBox.Name = "selectedCustomersOnlyChkBox";
             this.selectedCustomersOnlyChkBox.Text = "Μόνο οι επιλεγμένοι πελάτες (αλλιώς όλοι)";

@@ -21,9 +21,10 @@ namespace SalesVision
     /// </summary>
     public partial class ReportsForm : Form
     {
+        /// <summary>The choices, in the order of ReportsFormResult; each gets a radio button, e.g. previewRadioBtn.</summary>
         private static readonly string[] results = { "Προεπισκόπηση", "Εκτύπωση", "Ρυθμίσεις εκτυπωτή", "Εξαγωγή σε PDF", "Εξαγωγή σε HTML", "Εξαγωγή σε RTF" };
 
-        /// <summary>The custom label settings, in mm but for the columns, and their captions.</summary>
+        /// <summary>The custom label settings and their captions; each gets a box, e.g. customLabelWidthNumUpDown.</summary>
         private static readonly string[] customLabelSettings = { "CustomLabelColumnsCount", "Στήλες", "CustomLabelWidth", "Πλάτος", "CustomLabelHeight", "Ύψος",
             "CustomLabelLeftMargin", "Αριστερό περιθώριο", "CustomLabelTopMargin", "Πάνω περιθώριο", "CustomLabelHorizontalDistance", "Οριζόντια απόσταση",
             "CustomLabelVerticalDistance", "Κάθετη απόσταση", "CustomLabelLeftPadding", "Αριστερό κενό", "CustomLabelTopPadding", "Πάνω κενό" };
@@ -36,13 +37,11 @@ namespace SalesVision
             this.report = report;
             try
             {
-                // A radio button per result (previewRadioBtn ...) and a box per custom label
-                // setting (customLabelWidthNumUpDown ...).
                 for (int i = 0; i < results.Length; i++)
                     this.actionPanel.Controls.Add(new RadioButton { Name = Camel(((ReportsFormResult)i).ToString()) + "RadioBtn", Text = results[i], AutoSize = true, Checked = i == 0 });
                 for (int i = 0; i < customLabelSettings.Length; i += 2)
                 {
-                    this.customLabelPanel.Controls.Add(new Label { Text = customLabelSettings[i + 1], AutoSize = true, Anchor = AnchorStyles.Left });
+                    this.customLabelPanel.Controls.Add(new Label { Text = customLabelSettings[i + 1] + (i > 0 ? " (mm)" : ""), AutoSize = true, Anchor = AnchorStyles.Left });
                     this.customLabelPanel.Controls.Add(new NumericUpDown { Name = Camel(customLabelSettings[i]) + "NumUpDown", Tag = customLabelSettings[i], Width = 70,
                         DecimalPlaces = i > 0 ? 2 : 0, Maximum = 1000, Value = (decimal)Settings.Default[customLabelSettings[i]] });
                 }

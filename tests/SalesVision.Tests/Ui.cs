@@ -20,13 +20,10 @@ namespace SalesVision.Tests
         /// <summary>The button pressed on each message box: Yes or OK by default.</summary>
         public DialogResult Answer = DialogResult.Yes;
 
-        /// <summary>
-        /// The file name a file dialog (also a form of Mono's) gets before it is accepted; print and
-        /// other common dialogs are accepted as they are.
-        /// </summary>
+        /// <summary>The file name given to file dialogs; they and other common dialogs are accepted.</summary>
         public string FileName;
 
-        /// <summary>Gets each other window that the code shows modally, once each time it is shown.</summary>
+        /// <summary>Gets each other modal window, once each time it is shown.</summary>
         public Action<Form> Modal;
 
         private readonly HashSet<Form> handled = new HashSet<Form>();
@@ -36,7 +33,6 @@ namespace SalesVision.Tests
             timer.Tick += delegate
             {
                 Form[] forms = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
-                // A window closed since is answered again when shown again.
                 handled.IntersectWith(forms);
                 foreach (Form form in forms)
                 {
