@@ -36,6 +36,12 @@ namespace C1.C1Report
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
+            // libgdiplus prints points right, but drops the text drawn in a rectangle on a printer
+            // page set to pixels; a preview draws as on screen.
+            if (PrintController.IsPreview)
+                Output.Points(e.Graphics);
+            else
+                e.Graphics.PageUnit = GraphicsUnit.Point;
             Output.Draw(e.Graphics, pages[next++]);
             e.HasMorePages = next < pages.Count;
         }
@@ -67,9 +73,9 @@ namespace C1.C1Report
 
         internal static Font World(Font f) => new Font(f.FontFamily, f.SizeInPoints, f.Style, GraphicsUnit.World);
 
+        // Draws a page's items on g, which draws in points.
         internal static void Draw(Graphics g, List<Item> items)
         {
-            Points(g);
             foreach (Item i in items)
             {
                 RectangleF r = new RectangleF((float)i.X / 20, (float)i.Y / 20, (float)i.W / 20, (float)i.H / 20);

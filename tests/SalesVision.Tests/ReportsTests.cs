@@ -224,7 +224,8 @@ namespace SalesVision.Tests
                 Reports.PrintProfitForecastReport(id);
             for (int i = 0; i < 120 && !(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => File.GetLastWriteTime(f) >= start)); i++)
                 Thread.Sleep(500);
-            Assert.Contains(Directory.GetFiles(folder), f => File.GetLastWriteTime(f) >= start && new FileInfo(f).Length > 0);
+            Thread.Sleep(1000);
+            Assert.Contains(Directory.GetFiles(folder), f => File.GetLastWriteTime(f) >= start && Pdf(f).Contains("Πρόβλεψη αποτελεσμάτων"));
             Form preview = null;
             using (new Ui { Modal = form => Ui.Click(preview = form, "closeBtn") })
                 Reports.PreviewProfitForecastReport(id);
