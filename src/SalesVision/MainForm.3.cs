@@ -381,6 +381,10 @@ namespace SalesVision
                     }
                     Reports.ShowCustomersLabelsReportForm(customersID);
                 }
+                if (e.Item.Key == "SendEmail")
+                {
+                    SendEmailToCustomers();
+                }
             }
             catch (Exception ex)
             {

@@ -551,7 +551,7 @@ namespace SalesVision
                 }
                 if (double.Parse(averageCustomersBalanceNumericEditBox.Value.ToString()) != 0)
                 {
-                    ei5TxtBox.Value = double.Parse(annualCreditPurchasesNumericEditBox.Value.ToString()) / double.Parse(averageCustomersBalanceNumericEditBox.Value.ToString());
+                    ei5TxtBox.Value = double.Parse(annualCreditSalesNumericEditBox.Value.ToString()) / double.Parse(averageCustomersBalanceNumericEditBox.Value.ToString());
                 }
                 else
                 {

@@ -81,6 +81,9 @@ namespace SalesVision
                     case "ReceiptsReport":
                         Reports.ShowReceiptsReportForm();
                         break;
+                    case "ReceiptReport":
+                        ShowReceiptReport();
+                        break;
                     default:
                         break;
                 }

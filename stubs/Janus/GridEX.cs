@@ -735,7 +735,12 @@ namespace Janus.Windows.GridEX
                 object item = list.AddNew();
                 foreach (GridEXColumn column in Shown.Where(c => properties.Find(c.DataMember, true) != null))
                 {
-                    SetValue(item, column, newRow.Rows[0].Cells[column.Index].Value);
+                    // A cell left empty keeps the column's default value.
+                    if (Convert.ToString(newRow.Rows[0].Cells[column.Index].Value) != "")
+                    {
+                        SetValue(item, column, newRow.Rows[0].Cells[column.Index].Value);
+                    }
+
                     newRow.Rows[0].Cells[column.Index].Value = null;
                 }
 
