@@ -168,32 +168,34 @@ namespace SalesVision
                 return new ExplorerBarItem { Key = key, Text = text };
             }
 
+            // The rows of a relation of the parent source's current row.
+            BindingSource Related(BindingSource parent, string relation)
+            {
+                return new BindingSource(components) { DataSource = parent, DataMember = relation };
+            }
+
             components = new Container();
             SuspendLayout();
 
             // Data: businesses follow the selected period, each forecast sheet follows the business.
-            BindingSource Related(BindingSource parent, string relation)
-            {
-                BindingSource source = new ChainedBindingSource { DataSource = parent, DataMember = relation };
-                components.Add(source);
-                return source;
-            }
-
             salesVisionDataSet = new SalesVisionDataSet();
             periodsBindingSource = new ChainedBindingSource { DataSource = salesVisionDataSet, DataMember = "Periods" };
             components.Add(periodsBindingSource);
             customersBindingSource = new BindingSource(components) { DataSource = salesVisionDataSet, DataMember = "Customers" };
             expensesBindingSource = new BindingSource(components) { DataSource = salesVisionDataSet, DataMember = "Expenses" };
             receiptsBindingSource = new BindingSource(components) { DataSource = salesVisionDataSet, DataMember = "Receipts" };
-            businessesBindingSource = Related(periodsBindingSource, "FK_Periods_Businesses");
+            businessesBindingSource = new ChainedBindingSource { DataSource = periodsBindingSource, DataMember = "FK_Periods_Businesses" };
+            components.Add(businessesBindingSource);
             BindingSource hs = historicalSalesForecastBindingSource = Related(businessesBindingSource, "FK_Businesses_HistoricalSalesForecast");
             BindingSource ms = marketTrendSalesForecastBindingSource = Related(businessesBindingSource, "FK_Businesses_MarketTrendSalesForecast");
             BindingSource pc = productionCostForecastBindingSource = Related(businessesBindingSource, "FK_Businesses_ProductionCostForecast");
-            monthlyExpensesBindingSource = Related(businessesBindingSource, "FK_Businesses_MonthlyExpensesForecast");
-            monthlyRevenuesBindingSource = Related(businessesBindingSource, "FK_Businesses_MonthlyRevenuesForecast");
             BindingSource tc = totalCostForecastBindingSource = Related(businessesBindingSource, "FK_Businesses_TotalCostForecast");
             BindingSource pf = profitForecastBindingSource = Related(businessesBindingSource, "FK_Businesses_ProfitForecast");
             BindingSource ei = economicIndicatorsBindingSource = Related(businessesBindingSource, "FK_Businesses_EconomicIndicators");
+            // The monthly grids come last: their totals give the profit sheet its turnover and cost of
+            // sales, after its own boxes have taken the stored values.
+            monthlyExpensesBindingSource = Related(businessesBindingSource, "FK_Businesses_MonthlyExpensesForecast");
+            monthlyRevenuesBindingSource = Related(businessesBindingSource, "FK_Businesses_MonthlyRevenuesForecast");
             EventHandler sf1 = sf1MonthTxtBox_ValueChanged, sf2 = sf2MonthTxtBox_ValueChanged, pcChanged = productionCostForecastTxtBox_ValueChanged;
             EventHandler tcChanged = totalCostForecastTxtBox_ValueChanged, pfChanged = profitForecastTxtBox_ValueChanged, eiChanged = economicIndicatorsTxtBox_ValueChanged;
 
@@ -245,7 +247,7 @@ namespace SalesVision
             periodsGrid = Grid("periodsGrid", "Periods", periodsBindingSource,
                                Col("PeriodName", "Περίοδος", 140), Col("PeriodID", visible: false), Col("IsDefault", "Προεπιλογή", 70));
             customersGrid = Grid("customersGrid", "Customers", customersBindingSource,
-                                 Col("CustomerID", visible: false), Col("CustomID", "Κωδικός", 70), Col("LastName", "Επώνυμο", 120),
+                                 Col("CustomerID", "Α/Α εγγραφής", visible: false), Col("CustomID", "Κωδικός", 70), Col("LastName", "Επώνυμο", 120),
                                  Col("FirstName", "Όνομα", 100), Col("FatherFirstName", "Πατρώνυμο", 100), Col("Email", "E-mail", 150),
                                  Col("MobilePhone", "Κινητό"), Col("HomePhone", "Τηλ. οικίας"), Col("HomeAddress", "Διεύθυνση οικίας", 150),
                                  Col("HomePostalCode", "Τ.Κ. οικίας"), Col("HomeCity", "Πόλη οικίας"), Col("HomeCountry", "Χώρα οικίας"),
@@ -253,11 +255,11 @@ namespace SalesVision
                                  Col("WorkCity", "Πόλη εργασίας"), Col("WorkCountry", "Χώρα εργασίας"));
             customersGrid.FilterRow = true;
             expensesGrid = Grid("expensesGrid", "Expenses", expensesBindingSource,
-                                Col("ExpenseID", visible: false), Col("ExpenseDate", "Ημερομηνία", 90, "d"), Col("documentNo", "Αρ. παραστατικού", 110),
+                                Col("ExpenseID", "Α/Α εγγραφής", visible: false), Col("ExpenseDate", "Ημερομηνία", 90, "d"), Col("documentNo", "Αρ. παραστατικού", 110),
                                 Col("ExpenseCategoryName", "Κατηγορία", 150), Col("Description", "Περιγραφή", 250), Col("Amount", "Ποσό", 90, "N2"));
             expensesGrid.FilterRow = true;
             receiptsGrid = Grid("receiptsGrid", "Receipts", receiptsBindingSource,
-                                Col("ReceiptID", visible: false), Col("SerialNumber", "Α/Α", 60), Col("PaymentDate", "Ημερομηνία", 90, "d"),
+                                Col("ReceiptID", "Α/Α εγγραφής", visible: false), Col("SerialNumber", "Α/Α", 60), Col("PaymentDate", "Ημερομηνία", 90, "d"),
                                 Col("CustomerName", "Πελάτης", 180), Col("ReceiptCategoryName", "Κατηγορία", 150), Col("Description", "Περιγραφή", 200),
                                 Col("Amount", "Ποσό", 90, "N2"));
             receiptsGrid.FilterRow = true;

@@ -824,12 +824,28 @@ namespace Janus.Windows.GridEX
         {
             private readonly GridEX owner;
 
+            private bool navigating;
+
             public Grid(GridEX owner) => this.owner = owner;
 
+            protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+            {
+                navigating = true;
+                try
+                {
+                    return base.ProcessDataGridViewKey(e);
+                }
+                finally
+                {
+                    navigating = false;
+                }
+            }
+
+            /// <summary>Only the user's moves (a click or a key) are reported, not those of a data source that changes.</summary>
             protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress,
                                                                bool validateCurrentCellValue, bool throughMouseClick)
             {
-                if (rowIndex >= 0 && rowIndex != CurrentCellAddress.Y && owner.CurrentCellChanging != null)
+                if ((throughMouseClick || navigating) && rowIndex >= 0 && rowIndex != CurrentCellAddress.Y && owner.CurrentCellChanging != null)
                 {
                     owner.CurrentCellChanging(owner, new CurrentCellChangingEventArgs(owner.GetRow(rowIndex)));
                 }

@@ -20,6 +20,9 @@ namespace SalesVision.Tests
         /// <summary>The button pressed on each message box: Yes or OK by default.</summary>
         public DialogResult Answer = DialogResult.Yes;
 
+        /// <summary>Windows of this type are closed with OK as they show (the About window of a trial).</summary>
+        public Type CloseWithOk;
+
         public Ui()
         {
             timer.Tick += delegate
@@ -30,6 +33,10 @@ namespace SalesVision.Tests
                     {
                         Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
                         form.DialogResult = Answer;
+                    }
+                    else if (form.GetType() == CloseWithOk && form.Visible && form.DialogResult == DialogResult.None)
+                    {
+                        form.DialogResult = DialogResult.OK;
                     }
                 }
             };
