@@ -378,6 +378,8 @@ namespace Janus.Windows.GridEX
 
             if (rows.Count > 0 && !e.Cancel)
             {
+                // Mono's DataGridView keeps a cell being edited current after its row is gone.
+                grid.EndEdit();
                 rows.ForEach(r => r.Delete());
                 RecordsDeleted?.Invoke(this, EventArgs.Empty);
             }
