@@ -23,7 +23,7 @@ namespace SalesVision.Tests
             string config = Path.Combine(Path.GetTempPath(), "sv-config-" + Guid.NewGuid().ToString("N"));
             Directory.CreateDirectory(config);
             Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
-            ui.CloseWithOk = typeof(AboutForm);
+            ui.Modal = window => window.DialogResult = window is AboutForm ? DialogResult.OK : DialogResult.Cancel;
             MainForm form = new MainForm();
             form.Show();
             Application.DoEvents();

@@ -20,23 +20,37 @@ namespace SalesVision.Tests
         /// <summary>The button pressed on each message box: Yes or OK by default.</summary>
         public DialogResult Answer = DialogResult.Yes;
 
-        /// <summary>Windows of this type are closed with OK as they show (the About window of a trial).</summary>
-        public Type CloseWithOk;
+        /// <summary>The file name given to file dialogs; they and other common dialogs are accepted.</summary>
+        public string FileName;
+
+        /// <summary>Gets each other modal window, once each time it is shown.</summary>
+        public Action<Form> Modal;
+
+        private readonly HashSet<Form> handled = new HashSet<Form>();
 
         public Ui()
         {
             timer.Tick += delegate
             {
-                foreach (Form form in System.Windows.Forms.Application.OpenForms.Cast<Form>().ToArray())
+                Form[] forms = System.Windows.Forms.Application.OpenForms.Cast<Form>().Where(f => f.Visible).ToArray();
+                handled.IntersectWith(forms);
+                foreach (Form form in forms)
                 {
                     if (form.GetType().Name == "MessageBoxForm" && form.DialogResult == DialogResult.None)
                     {
                         Messages.Add((string)form.GetType().GetField("msgbox_text", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form));
                         form.DialogResult = Answer;
                     }
-                    else if (form.GetType() == CloseWithOk && form.Visible && form.DialogResult == DialogResult.None)
+                    else if (form.GetType().Name == "DialogForm" && handled.Add(form))
                     {
-                        form.DialogResult = DialogResult.OK;
+                        object dialog = form.GetType().GetField("owner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(form);
+                        if (dialog is FileDialog)
+                            ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(dialog)).Text = FileName;
+                        ((Button)form.AcceptButton).PerformClick();
+                    }
+                    else if (Modal != null && form.Modal && handled.Add(form))
+                    {
+                        Modal(form);
                     }
                 }
             };

@@ -328,5 +328,14 @@ namespace SalesVision.Properties {
                 return ResourceManager.GetString("RestoreConfirmationMessage", resourceCulture);
             }
         }
+
+        /// <summary>
+        ///   Looks up a localized string similar to Η αρχική ημερομηνία είναι μεταγενέστερη της τελικής..
+        /// </summary>
+        internal static string FromDateAfterToDateMessage {
+            get {
+                return ResourceManager.GetString("FromDateAfterToDateMessage", resourceCulture);
+            }
+        }
     }
 }
