@@ -378,6 +378,8 @@ namespace Janus.Windows.GridEX
 
             if (rows.Count > 0 && !e.Cancel)
             {
+                // Mono's DataGridView keeps a cell being edited current after its row is gone.
+                grid.EndEdit();
                 rows.ForEach(r => r.Delete());
                 RecordsDeleted?.Invoke(this, EventArgs.Empty);
             }
@@ -735,7 +737,12 @@ namespace Janus.Windows.GridEX
                 object item = list.AddNew();
                 foreach (GridEXColumn column in Shown.Where(c => properties.Find(c.DataMember, true) != null))
                 {
-                    SetValue(item, column, newRow.Rows[0].Cells[column.Index].Value);
+                    // A cell left empty keeps the column's default value.
+                    if (Convert.ToString(newRow.Rows[0].Cells[column.Index].Value) != "")
+                    {
+                        SetValue(item, column, newRow.Rows[0].Cells[column.Index].Value);
+                    }
+
                     newRow.Rows[0].Cells[column.Index].Value = null;
                 }
 
@@ -819,12 +826,28 @@ namespace Janus.Windows.GridEX
         {
             private readonly GridEX owner;
 
+            private bool navigating;
+
             public Grid(GridEX owner) => this.owner = owner;
 
+            protected override bool ProcessDataGridViewKey(KeyEventArgs e)
+            {
+                navigating = true;
+                try
+                {
+                    return base.ProcessDataGridViewKey(e);
+                }
+                finally
+                {
+                    navigating = false;
+                }
+            }
+
+            /// <summary>Only the user's moves (a click or a key) are reported, not those of a data source that changes.</summary>
             protected override bool SetCurrentCellAddressCore(int columnIndex, int rowIndex, bool setAnchorCellAddress,
                                                                bool validateCurrentCellValue, bool throughMouseClick)
             {
-                if (rowIndex >= 0 && rowIndex != CurrentCellAddress.Y && owner.CurrentCellChanging != null)
+                if ((throughMouseClick || navigating) && rowIndex >= 0 && rowIndex != CurrentCellAddress.Y && owner.CurrentCellChanging != null)
                 {
                     owner.CurrentCellChanging(owner, new CurrentCellChangingEventArgs(owner.GetRow(rowIndex)));
                 }
