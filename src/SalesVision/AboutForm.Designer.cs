@@ -44,13 +44,13 @@ namespace SalesVision
             this.productLbl.Font = new Font(this.Font, FontStyle.Bold);
             this.productLbl.Location = new Point(12, 12);
             this.productLbl.Name = "productLbl";
-            this.productLbl.Size = new Size(443, 20);
+            this.productLbl.Size = new Size(463, 20);
             // 
             // statusLbl
             // 
             this.statusLbl.Location = new Point(12, 38);
             this.statusLbl.Name = "statusLbl";
-            this.statusLbl.Size = new Size(443, 20);
+            this.statusLbl.Size = new Size(463, 20);
             // 
             // label1
             // 
@@ -63,7 +63,7 @@ namespace SalesVision
             this.serialNumberTxtBox.Location = new Point(140, 67);
             this.serialNumberTxtBox.Name = "serialNumberTxtBox";
             this.serialNumberTxtBox.ReadOnly = true;
-            this.serialNumberTxtBox.Size = new Size(220, 20);
+            this.serialNumberTxtBox.Size = new Size(240, 20);
             // 
             // label2
             // 
@@ -77,11 +77,11 @@ namespace SalesVision
             this.registrationNumberTxtBox.Location = new Point(140, 97);
             this.registrationNumberTxtBox.MaxLength = 29;
             this.registrationNumberTxtBox.Name = "registrationNumberTxtBox";
-            this.registrationNumberTxtBox.Size = new Size(220, 20);
+            this.registrationNumberTxtBox.Size = new Size(240, 20);
             // 
             // registerBtn
             // 
-            this.registerBtn.Location = new Point(366, 95);
+            this.registerBtn.Location = new Point(386, 95);
             this.registerBtn.Name = "registerBtn";
             this.registerBtn.Size = new Size(89, 23);
             this.registerBtn.Text = "Καταχώρηση";
@@ -98,7 +98,7 @@ namespace SalesVision
             // okBtn
             // 
             this.okBtn.DialogResult = DialogResult.OK;
-            this.okBtn.Location = new Point(380, 140);
+            this.okBtn.Location = new Point(400, 140);
             this.okBtn.Name = "okBtn";
             this.okBtn.Size = new Size(75, 23);
             this.okBtn.Text = "Ok";
@@ -106,7 +106,7 @@ namespace SalesVision
             // AboutForm
             // 
             this.AcceptButton = this.okBtn;
-            this.ClientSize = new Size(467, 175);
+            this.ClientSize = new Size(487, 175);
             this.Controls.AddRange(new Control[] { this.productLbl, this.statusLbl, this.label1, this.serialNumberTxtBox, this.label2, this.registrationNumberTxtBox, this.registerBtn, this.transferLicenseBtn, this.okBtn });
             this.FormBorderStyle = FormBorderStyle.FixedDialog;
             this.MaximizeBox = false;

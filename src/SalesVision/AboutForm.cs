@@ -32,7 +32,6 @@ namespace SalesVision
                 : Licenser.Status == LicenseStatus.Trial ? "Δοκιμαστική έκδοση" : "Η δοκιμαστική περίοδος έληξε";
             this.serialNumberTxtBox.Text = Licenser.SerialNumber;
             this.registerBtn.Enabled = Licenser.Status != LicenseStatus.Registered;
-            this.transferLicenseBtn.Enabled = Licenser.Status == LicenseStatus.Registered;
         }
 
         private void registerBtn_Click(object sender, EventArgs e)
