@@ -326,8 +326,9 @@ namespace Janus.Windows.GridEX
             }
         }
 
-        public ReadOnlyCollection<GridEXSelectedItem> SelectedItems => new ReadOnlyCollection<GridEXSelectedItem>(
-            grid.SelectedRows.Cast<DataGridViewRow>().Select(r => new GridEXSelectedItem(this, r.Index)).OrderBy(i => i.Position).ToList());
+        /// <summary>Mono's DataGridView selects a row it has not yet removed after its item is gone: such a row is left out.</summary>
+        public ReadOnlyCollection<GridEXSelectedItem> SelectedItems => new ReadOnlyCollection<GridEXSelectedItem>(grid.SelectedRows.Cast<DataGridViewRow>()
+            .Where(r => r.Index < List?.Count).Select(r => new GridEXSelectedItem(this, r.Index)).OrderBy(i => i.Position).ToList());
 
         internal IList List => dataSource == null ? null : ListBindingHelper.GetList(dataSource, dataMember) as IList;
 

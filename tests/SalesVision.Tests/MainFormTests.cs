@@ -13,7 +13,7 @@ using Xunit;
 namespace SalesVision.Tests
 {
     /// <summary>The main window as the program starts it, on a new trial.</summary>
-    public class MainFormTests
+    public partial class MainFormTests
     {
         private static readonly string[] Months = { "January", "February", "March", "April", "May", "June", "July", "August", "September", "October", "November", "December" };
 
@@ -45,12 +45,13 @@ namespace SalesVision.Tests
             }
         }
 
-        /// <summary>Two periods, the second the default, which has a business with its forecast rows.</summary>
-        private static void AddPeriods(string folder)
+        /// <summary>Two periods, the second the default, which has a business with its forecast rows; then the SQL given.</summary>
+        private static void AddPeriods(string folder, string sql = "")
         {
             TestDatabase.Execute(folder, "INSERT INTO Periods (PeriodName, IsDefault) VALUES ('2023', 0), ('2024', 1);" +
                                          "INSERT INTO Businesses (PeriodID, BusinessName) SELECT PeriodID, 'Α' FROM Periods WHERE IsDefault;" +
-                                         "INSERT INTO HistoricalSalesForecast (BusinessID) SELECT BusinessID FROM Businesses;");
+                                         string.Concat("HistoricalSalesForecast MarketTrendSalesForecast ProductionCostForecast TotalCostForecast ProfitForecast EconomicIndicators"
+                                             .Split(' ').Select(t => "INSERT INTO " + t + " (BusinessID) SELECT BusinessID FROM Businesses;")) + sql);
         }
 
         [Fact]
