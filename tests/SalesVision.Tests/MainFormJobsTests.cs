@@ -217,12 +217,7 @@ namespace SalesVision.Tests
         [Fact]
         public void ExplorerItemsSendEmailToTheSelectedCustomersAndOpenTheReceiptReport()
         {
-            string home = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "sv-home-" + Guid.NewGuid().ToString("N"))).FullName;
-            string outbox = Path.Combine(home, "SalesVisionOutbox.txt");
-            string path = Environment.GetEnvironmentVariable("PATH"), oldHome = Environment.GetEnvironmentVariable("HOME");
-            Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/mail")) + ":" + path);
-            Environment.SetEnvironmentVariable("HOME", home);
-            try
+            using (Outbox outbox = new Outbox())
             {
                 Work("INSERT INTO Customers (LastName, Email) VALUES ('Α', 'a@example.gr'), ('Β', ''), ('Γ', 'c@example.gr');" +
                      "INSERT INTO Receipts (SerialNumber, CustomerID) VALUES (7, 1);", (form, ui, db) =>
@@ -238,15 +233,7 @@ namespace SalesVision.Tests
                     Item(form, "accountingExplorerBar", "ReceiptReport");
                     Assert.IsType<ReportsForm>(shown);
                 });
-                for (int i = 0; i < 100 && !File.Exists(outbox); i++)
-                    Thread.Sleep(100);
-                Thread.Sleep(100);
-                Assert.Equal("mailto:a@example.gr;c@example.gr\n", File.ReadAllText(outbox));
-            }
-            finally
-            {
-                Environment.SetEnvironmentVariable("PATH", path);
-                Environment.SetEnvironmentVariable("HOME", oldHome);
+                Assert.Equal("mailto:a@example.gr;c@example.gr\n", outbox.Read());
             }
         }
     }

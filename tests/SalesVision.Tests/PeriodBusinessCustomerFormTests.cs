@@ -147,30 +147,22 @@ namespace SalesVision.Tests
         {
             TestDatabase.Create();
             int a = AddCustomer("Α", "", "", "a@example.gr").CustomerID, none = AddCustomer("Β", "", "", "").CustomerID, b = AddCustomer("Γ", "", "", "b@example.gr").CustomerID;
-            string home = Path.Combine(Path.GetTempPath(), "sv-home-" + Guid.NewGuid().ToString("N"));
-            Directory.CreateDirectory(home);
-            string outbox = Path.Combine(home, "SalesVisionOutbox.txt");
-            string path = Environment.GetEnvironmentVariable("PATH"), oldHome = Environment.GetEnvironmentVariable("HOME");
-            Environment.SetEnvironmentVariable("PATH", Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "../../../../../stubs/mail")) + ":" + path);
-            Environment.SetEnvironmentVariable("HOME", home);
             Settings.Default.UseBccOnEmails = true;
             try
             {
-                using (Ui ui = new Ui())
+                using (Outbox outbox = new Outbox())
                 {
-                    Emailing.SendEmail(new[] { none });
-                    Assert.Equal(new[] { Resources.NoEmailsFoundMessage }, ui.Messages);
-                    Emailing.SendEmail(new[] { a, none, b });
+                    using (Ui ui = new Ui())
+                    {
+                        Emailing.SendEmail(new[] { none });
+                        Assert.Equal(new[] { Resources.NoEmailsFoundMessage }, ui.Messages);
+                        Emailing.SendEmail(new[] { a, none, b });
+                    }
+                    Assert.Equal("mailto:?BCC=a@example.gr;b@example.gr\n", outbox.Read());
                 }
-                for (int i = 0; i < 100 && !File.Exists(outbox); i++)
-                    Thread.Sleep(100);
-                Thread.Sleep(100);
-                Assert.Equal("mailto:?BCC=a@example.gr;b@example.gr\n", File.ReadAllText(outbox));
             }
             finally
             {
-                Environment.SetEnvironmentVariable("PATH", path);
-                Environment.SetEnvironmentVariable("HOME", oldHome);
                 Settings.Default.UseBccOnEmails = false;
             }
         }
