@@ -74,7 +74,7 @@ namespace SalesVision
             // A line under the box above it for the comment the code writes on its indicator.
             Label Comment(FlowLayoutPanel column)
             {
-                Label comment = new Label { Size = new Size(captionWidth + 106, 44), ForeColor = Color.DarkRed };
+                Label comment = new Label { Size = new Size(captionWidth + 106, 44), ForeColor = Color.DarkRed, UseMnemonic = false };
                 column.Controls.Add(comment);
                 column.SetFlowBreak(comment, true);
                 return comment;

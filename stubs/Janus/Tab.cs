@@ -27,6 +27,27 @@ namespace Janus.Windows.UI.Tab
         public event EventHandler<TabCancelEventArgs> ChangingSelectedTab;
         public event EventHandler<TabEventArgs> SelectedTabChanged;
 
+        // Every page's controls are made with the tab, not when their page is first shown, so
+        // their data bindings are live from the start (Mono binds a control once its handle is
+        // made, and then puts the source's value over the control's).
+        protected override void OnHandleCreated(EventArgs e)
+        {
+            base.OnHandleCreated(e);
+            foreach (TabPage page in TabPages)
+            {
+                CreateHandles(page);
+            }
+        }
+
+        private static void CreateHandles(Control control)
+        {
+            _ = control.Handle;
+            foreach (Control child in control.Controls)
+            {
+                CreateHandles(child);
+            }
+        }
+
         protected override void OnSelecting(TabControlCancelEventArgs e)
         {
             base.OnSelecting(e);

@@ -139,6 +139,24 @@ namespace SalesVision.Tests
         }
 
         [Fact]
+        public void OpeningTheProfitSheetKeepsWhatTheOtherSheetsPutThere()
+        {
+            string folder = Work("", (form, ui, db) =>
+            {
+                object business = Data.DataSet.Businesses[0].BusinessID;
+                Type(form, "rawMaterialsNumericEditBox=1000 transportationTxtBox=50 regularFeesTxtBox=500");
+                Data.DataSet.MonthlyRevenuesForecast.Rows.Add(null, business, "Α", 10, 5);
+                Data.DataSet.MonthlyExpensesForecast.Rows.Add(null, business, "Ενοίκιο", 40);
+                Type(form, "tcfAccountingTxtBox=100 tcfDEHTxtBox=35 tcfFinesTxtBox=5");
+                Application.DoEvents();
+                Ui.Find<TabControl>(form, "forecastsTab").SelectedTab = Ui.Find<TabPage>(form, "profitForecastTabPage");
+                Application.DoEvents();
+                Assert.Equal(new double[] { 50, 40, 135, 5 }, Values(form, "pfTurnoverTxtBox pfSalesCostTxtBox pfAdministrativeExpensesTxtBox pfExceptionalExpensesTxtBox"));
+            });
+            Assert.Equal("50.0 40.0 135.0 5.0 1690.0", TestDatabase.Execute(folder, "SELECT p.Turnover || ' ' || p.SalesCost || ' ' || p.AdministrativeExpenses || ' ' || p.ExceptionalExpenses || ' ' || t.FinalTotal FROM ProfitForecast p, TotalCostForecast t;"));
+        }
+
+        [Fact]
         public void LeavingThePeriodsPanelSavesWhatWasTyped()
         {
             Work("", (form, ui, db) =>
