@@ -1,5 +1,6 @@
 // Stand-in for the ComponentOne report engine's expressions (calculated fields, C1.C1Report):
-// what Reports.cs writes for the labels report, plus < and Sum for totals (see Report.cs).
+// what Reports.cs writes for the labels report, plus < and Sum for totals and Format for
+// numbers (see Report.cs).
 using System;
 using System.Collections.Generic;
 using System.Data;
@@ -159,6 +160,8 @@ namespace C1.C1Report
                     return x.ToUpper();
                 case "LEFT":
                     return x.Substring(0, Math.Min(x.Length, Convert.ToInt32(a[1])));
+                case "FORMAT":
+                    return string.Format("{0:" + a[1] + "}", a[0]);
             }
             throw Error();
         }

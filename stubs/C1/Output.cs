@@ -33,6 +33,15 @@ namespace C1.C1Report
             DefaultPageSettings.Landscape = report.Layout.PageWidth > report.Layout.PageHeight;
         }
 
+        // Mono's preview makes each page's picture as the paper stands, whatever Landscape says.
+        protected override void OnQueryPageSettings(QueryPageSettingsEventArgs e)
+        {
+            base.OnQueryPageSettings(e);
+            PaperSize paper = e.PageSettings.PaperSize;
+            if (PrintController.IsPreview && e.PageSettings.Landscape)
+                e.PageSettings.PaperSize = new PaperSize(paper.PaperName, paper.Height, paper.Width);
+        }
+
         protected override void OnPrintPage(PrintPageEventArgs e)
         {
             base.OnPrintPage(e);
@@ -86,7 +95,7 @@ namespace C1.C1Report
                 }
                 else
                 {
-                    using (StringFormat format = new StringFormat { Alignment = (StringAlignment)i.Align })
+                    using (StringFormat format = new StringFormat { Alignment = (StringAlignment)i.Align, FormatFlags = i.Wrap ? 0 : StringFormatFlags.NoWrap })
                     using (Font font = World(i.Font))
                         g.DrawString(i.Text, font, Brushes.Black, r, format);
                 }
@@ -115,7 +124,10 @@ namespace C1.C1Report
                             // Whole font files: PDFsharp's subsets lose glyphs made of composite glyphs
                             // (DejaVu's accented Greek letters).
                             XFont font = new XFont(i.Font.Name, i.Font.SizeInPoints, (XFontStyleEx)(int)i.Font.Style, new XPdfFontOptions(PdfFontEmbedding.EmbedCompleteFontFile));
-                            new XTextFormatter(g) { Alignment = (XParagraphAlignment)(i.Align + 1) }.DrawString(i.Text, font, XBrushes.Black, r);
+                            if (i.Wrap)
+                                new XTextFormatter(g) { Alignment = (XParagraphAlignment)(i.Align + 1) }.DrawString(i.Text, font, XBrushes.Black, r);
+                            else
+                                g.DrawString(i.Text, font, XBrushes.Black, r, new[] { XStringFormats.TopLeft, XStringFormats.TopCenter, XStringFormats.TopRight }[i.Align]);
                             g.Restore(state);
                         }
                     }
@@ -141,8 +153,8 @@ namespace C1.C1Report
                     if (i.Png != null)
                         html.Append("<img style=\"" + box + "\" src=\"data:image/png;base64," + Convert.ToBase64String(i.Png) + "\">\n");
                     else
-                        html.AppendFormat(inv, "<div style=\"{0};font:{1}{2}{3}pt '{4}',sans-serif;text-align:{5};white-space:pre-wrap\">{6}</div>\n", box, i.Font.Italic ? "italic " : "", i.Font.Bold ? "bold " : "",
-                            i.Font.SizeInPoints, Family(i.Font), new[] { "left", "center", "right" }[i.Align], Text(i.Text));
+                        html.AppendFormat(inv, "<div style=\"{0};font:{1}{2}{3}pt '{4}',sans-serif;text-align:{5};white-space:{6}\">{7}</div>\n", box, i.Font.Italic ? "italic " : "", i.Font.Bold ? "bold " : "",
+                            i.Font.SizeInPoints, Family(i.Font), new[] { "left", "center", "right" }[i.Align], i.Wrap ? "pre-wrap" : "pre", Text(i.Text));
                 }
                 html.Append("</div>\n");
             }

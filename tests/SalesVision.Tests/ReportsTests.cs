@@ -3,8 +3,10 @@ using System.Data;
 using System.Diagnostics;
 using System.Drawing;
 using System.Drawing.Imaging;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using System.Text.RegularExpressions;
 using System.Threading;
 using System.Windows.Forms;
@@ -43,9 +45,10 @@ namespace SalesVision.Tests
             return business.BusinessID;
         }
 
+        /// <summary>The number AddBusiness gave the column, as the reports show numbers: two decimals.</summary>
         private static string V(DataTable table, string column)
         {
-            return (1000 + table.Columns[column].Ordinal).ToString();
+            return (1000 + table.Columns[column].Ordinal).ToString("N2");
         }
 
         private static SalesVisionDataSet.CustomersRow AddCustomer(string lastName)
@@ -169,6 +172,7 @@ namespace SalesVision.Tests
             SalesVisionDataSet.CustomersRow customer = AddCustomer("Παπαδόπουλος");
             foreach (int day in new[] { 9, 44, 80 })
                 Data.DataSet.Receipts.AddReceiptsRow(day, new DateTime(2024, 1, 1).AddDays(day), 10, customer, Data.DataSet.ReceiptCategories[0], "Είσπραξη " + day, null, null);
+            Data.DataSet.Receipts.AddReceiptsRow(81, new DateTime(2024, 3, 21), 5, customer, Data.DataSet.ReceiptCategories[1], "ΠΩΛΗΣΗ ΕΜΠΟΡΕΥΜΑΤΩΝ", null, null);
             Data.SaveAllData();
             string file = NewFile("html");
             Action<Form> fill = form =>
@@ -185,6 +189,12 @@ namespace SalesVision.Tests
             Assert.Contains("Είσπραξη 44", html);
             Assert.Contains("Είσπραξη 80", html);
             Assert.Contains("Σύνολο μήνα", html);
+            // A long text stays on its row, cut where its column ends, the same in every output.
+            string cut = Regex.Match(html, ">(ΠΩΛΗΣΗ[^<]*)<").Groups[1].Value;
+            Assert.StartsWith("ΠΩΛΗΣΗ ΕΜΠ", cut);
+            Assert.NotEqual("ΠΩΛΗΣΗ ΕΜΠΟΡΕΥΜΑΤΩΝ", cut);
+            string pdf = Pdf(Export("pdf", () => Reports.ExportReceiptsReportToFile(ExportFileType.Pdf, new DateTime(2024, 2, 1), new DateTime(2024, 3, 21), true)));
+            Assert.Contains("Παροχή υπηρεσιών " + cut + " " + 5.ToString("N2") + "\n", pdf);
         }
 
         [Fact]
@@ -213,23 +223,46 @@ namespace SalesVision.Tests
             Assert.False(File.Exists(file));
         }
 
+        /// <summary>Waits for a printout started after start to land in ~/PDF; returns its text.</summary>
+        private static string Printed(DateTime start)
+        {
+            string folder = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "/PDF";
+            Func<string> file = () => Directory.Exists(folder) ? Directory.GetFiles(folder).FirstOrDefault(f => File.GetLastWriteTime(f) >= start) : null;
+            for (int i = 0; i < 120 && file() == null; i++)
+                Thread.Sleep(500);
+            Thread.Sleep(1000);
+            return Pdf(file());
+        }
+
+        /// <summary>The pages the preview window shows, once it has drawn them.</summary>
+        private static PreviewPageInfo[] Pages(Form preview)
+        {
+            PrintPreviewControl control = Ui.Find<PrintPreviewControl>(preview, "previewControl");
+            control.Refresh();
+            return (PreviewPageInfo[])typeof(PrintPreviewControl).GetField("page_infos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(control);
+        }
+
         [Fact]
-        public void PrintedReportLandsInThePdfQueueAndPreviewShowsIt()
+        public void PreviewPrintAndPreviewAgainEachDoTheirWork()
         {
             TestDatabase.Create();
             int id = AddBusiness();
-            string folder = Environment.GetFolderPath(Environment.SpecialFolder.UserProfile) + "/PDF";
             DateTime start = DateTime.Now.AddSeconds(-1);
+            int pages = 0;
+            using (new Ui { Modal = form => { pages = Pages(form).Length; Ui.Click(form, "printBtn"); Ui.Click(form, "closeBtn"); } })
+                Reports.PreviewProfitForecastReport(id);
+            Assert.Equal(1, pages);
+            Assert.Contains("Πρόβλεψη αποτελεσμάτων", Printed(start));
+            start = DateTime.Now.AddSeconds(1);
+            Thread.Sleep(2000);
             using (new Ui())
                 Reports.PrintProfitForecastReport(id);
-            for (int i = 0; i < 120 && !(Directory.Exists(folder) && Directory.GetFiles(folder).Any(f => File.GetLastWriteTime(f) >= start)); i++)
-                Thread.Sleep(500);
-            Thread.Sleep(1000);
-            Assert.Contains(Directory.GetFiles(folder), f => File.GetLastWriteTime(f) >= start && Pdf(f).Contains("Πρόβλεψη αποτελεσμάτων"));
-            Form preview = null;
-            using (new Ui { Modal = form => Ui.Click(preview = form, "closeBtn") })
-                Reports.PreviewProfitForecastReport(id);
-            Assert.IsType<PrintPreviewForm>(preview);
+            Assert.Contains("Πρόβλεψη αποτελεσμάτων", Printed(start));
+            PreviewPageInfo[] shown = null;
+            using (new Ui { Modal = form => { shown = Pages(form); Ui.Click(form, "closeBtn"); } })
+                Reports.PreviewMonthlyAnalysisReport(id, new double[14]);
+            // Landscape, as the report's PDF.
+            Assert.True(shown.Single().Image.Width > shown[0].Image.Height);
         }
 
         [Fact]
@@ -254,7 +287,7 @@ namespace SalesVision.Tests
         {
             string folder = TestDatabase.Create();
             string logo = NewFile("png");
-            using (Bitmap bitmap = new Bitmap(120, 60))
+            using (Bitmap bitmap = new Bitmap(60, 30))
                 bitmap.Save(logo, ImageFormat.Png);
             ReportsDataForm form = new ReportsDataForm();
             form.Show();
@@ -265,9 +298,15 @@ namespace SalesVision.Tests
             form.Dispose();
             Assert.Equal("Φούρνος Α.Ε.", TestDatabase.Execute(folder, "SELECT CompanyName FROM Settings"));
             Assert.Equal(File.ReadAllBytes(logo), TestDatabase.Execute(folder, "SELECT Logo FROM Settings"));
-            string html = Html(t => Reports.ExportProfitForecastReportToFile(t, AddBusiness()));
+            int id = AddBusiness();
+            string html = Html(t => Reports.ExportProfitForecastReportToFile(t, id));
             Assert.Contains(">Φούρνος Α.Ε.\n", html);
             Assert.Contains("data:image/png", html);
+            // The other outputs keep the logo at its 60 x 30 px (900 x 450 twips), left of the text
+            // that Reports puts at 60 * 17 + 200 twips (after the half-inch margin).
+            string rtf = File.ReadAllText(Export("rtf", () => Reports.ExportProfitForecastReportToFile(ExportFileType.Rtf, id)));
+            Assert.Contains(@"\pichgoal450 ", rtf);
+            Assert.Contains(@"\posx1940\posy720\absw7800", rtf);
         }
     }
 }
