@@ -128,11 +128,12 @@ namespace Janus.Windows.GridEX
             get { return row.Strip != null ? row.Strip.Rows[0].Cells[Column.Index].Value : row.Grid.ValueOf(row.DataRow, Column); }
             set
             {
-                if (row.Strip != null)
+                // An equal value is not written to a strip, so formatting the total row as it is shown does not show it again.
+                if (row.Strip != null && !Equals(row.Strip.Rows[0].Cells[Column.Index].Value, value))
                 {
                     row.Strip.Rows[0].Cells[Column.Index].Value = value;
                 }
-                else
+                else if (row.Strip == null)
                 {
                     row.Grid.SetValue(row.DataRow, Column, value);
                 }
@@ -266,6 +267,7 @@ namespace Janus.Windows.GridEX
             grid.CellDoubleClick += Grid_CellDoubleClick;
             grid.SelectionChanged += (s, e) => SelectionChanged?.Invoke(this, e);
             grid.RowPrePaint += (s, e) => Raise(FormattingRow, initializing ? null : GetRow(e.RowIndex));
+            totals.RowPrePaint += (s, e) => Raise(FormattingRow, initializing || building ? null : GetTotalRow());
             grid.CellEndEdit += Grid_CellEndEdit;
             grid.CellMouseDown += Grid_CellMouseDown;
             grid.ColumnWidthChanged += Grid_ColumnWidthChanged;
@@ -283,7 +285,7 @@ namespace Janus.Windows.GridEX
         public event CancelEventHandler DeletingRecords;
         public event EventHandler RecordsDeleted;
 
-        /// <summary>Raised for each row shown, and for the total row when the totals are computed.</summary>
+        /// <summary>Raised for each row shown (the total row too), and for the total row when the totals are computed.</summary>
         public event EventHandler<RowLoadEventArgs> FormattingRow;
 
         /// <summary>Raised for each row read from the data source.</summary>

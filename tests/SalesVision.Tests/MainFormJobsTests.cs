@@ -157,6 +157,24 @@ namespace SalesVision.Tests
         }
 
         [Fact]
+        public void DeletingARevenueLineLeavesTheOthersInTheTurnover()
+        {
+            string folder = Work("", (form, ui, db) =>
+            {
+                object business = Data.DataSet.Businesses[0].BusinessID;
+                Data.DataSet.MonthlyRevenuesForecast.Rows.Add(null, business, "Α", 10, 5);
+                Data.DataSet.MonthlyRevenuesForecast.Rows.Add(null, business, "Β", 2.5, 4);
+                Data.DataSet.MonthlyExpensesForecast.Rows.Add(null, business, "Ενοίκιο", 40);
+                Ui.Find<TabControl>(form, "forecastsTab").SelectedTab = Ui.Find<TabPage>(form, "monthlyAnalysisTabPage");
+                Select(form, "monthlyRevenuesGrid", 1);
+                Ui.Find<GridEX>(form, "monthlyRevenuesGrid").ContextMenuStrip.Items[0].PerformClick();
+                Application.DoEvents();
+                Assert.Equal(new double[] { 50, 50, 10, 10 }, Values(form, "monthlyAnalysisTotalRevenueTxtBox pfTurnoverTxtBox pfGrossProfitTxtBox pfFinalTotalTxtBox"));
+            }, Resources.DeleteDataConfirmationMessage);
+            Assert.Equal("50.0 10.0", TestDatabase.Execute(folder, "SELECT Turnover || ' ' || GrossProfit FROM ProfitForecast;"));
+        }
+
+        [Fact]
         public void LeavingThePeriodsPanelSavesWhatWasTyped()
         {
             Work("", (form, ui, db) =>
