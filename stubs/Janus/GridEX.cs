@@ -128,14 +128,14 @@ namespace Janus.Windows.GridEX
             get { return row.Strip != null ? row.Strip.Rows[0].Cells[Column.Index].Value : row.Grid.ValueOf(row.DataRow, Column); }
             set
             {
-                // An equal value is not written to a strip, so formatting the total row as it is shown does not show it again.
-                if (row.Strip != null && !Equals(row.Strip.Rows[0].Cells[Column.Index].Value, value))
-                {
-                    row.Strip.Rows[0].Cells[Column.Index].Value = value;
-                }
-                else if (row.Strip == null)
+                if (row.Strip == null)
                 {
                     row.Grid.SetValue(row.DataRow, Column, value);
+                }
+                // An equal value is not written to a strip, so formatting the total row as it is shown does not show it again.
+                else if (!Equals(row.Strip.Rows[0].Cells[Column.Index].Value, value))
+                {
+                    row.Strip.Rows[0].Cells[Column.Index].Value = value;
                 }
             }
         }
