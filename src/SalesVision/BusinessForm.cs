@@ -84,6 +84,13 @@ namespace SalesVision
             }
             catch (Exception ex)
             {
+                // A failed save undoes this form's changes alone: a new business's forecast rows,
+                // then the business. Other pending changes stay.
+                foreach (DataRow added in Data.DataSet.Businesses.Select("", "", DataViewRowState.Added))
+                    foreach (DataRelation relation in Data.DataSet.Businesses.ChildRelations)
+                        foreach (DataRow forecast in added.GetChildRows(relation))
+                            forecast.RejectChanges();
+                Data.DataSet.Businesses.RejectChanges();
                 MessageBox.Show(Resources.GeneralExceptionMessage, Application.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(ex);
             }

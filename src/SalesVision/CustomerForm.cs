@@ -88,6 +88,8 @@ namespace SalesVision
             }
             catch (Exception ex)
             {
+                // A failed save undoes this form's changes alone; other pending changes stay.
+                Data.DataSet.Customers.RejectChanges();
                 MessageBox.Show(Resources.GeneralExceptionMessage, Application.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(ex);
             }

@@ -434,8 +434,8 @@ namespace SalesVision
         /// </summary>
         public static void SaveAllData()
         {
-            // Unlike the load method, this one logs and rolls back on failure rather than letting
-            // the finally block be the only handling.
+            // Unlike the load method, this one logs on failure rather than letting the finally
+            // block be the only handling.
             try
             {
                 // open connection
@@ -450,10 +450,7 @@ namespace SalesVision
             catch (Exception ex)
             {
                 ExceptionHandler.RecordException(ex);
-                // On failure every pending edit in the dataset is discarded, not just the row that
-                // failed. The user's unsaved changes are lost and the dataset returns to its last
-                // accepted state.
-                ds.RejectChanges();
+                // On failure the pending edits stay in the dataset, so the user can save again.
                 throw;
             }
             finally

@@ -20,9 +20,11 @@ namespace SalesVision
             try
             {
                 HttpWebRequest req = (HttpWebRequest)WebRequest.Create("http://www.google.com");
-                HttpWebResponse resp = (HttpWebResponse)req.GetResponse();
-                if (resp.StatusCode != HttpStatusCode.OK)
-                    return false;
+                using (HttpWebResponse resp = (HttpWebResponse)req.GetResponse())
+                {
+                    if (resp.StatusCode != HttpStatusCode.OK)
+                        return false;
+                }
             }
             catch
             {

@@ -424,15 +424,15 @@ namespace SalesVision
         {
             try
             {
-                // Deletions are saved at once. If the save fails, every pending change in the
-                // dataset is rejected, not just the deletion.
+                // Deletions are saved at once. If the save fails, only the deletions are
+                // rejected; other pending changes stay for the next save.
                 Data.SaveAllData();
                 UpdateCommands();
                 UpdateStatusBar();
             }
             catch (Exception ex)
             {
-                Data.DataSet.RejectChanges();
+                RejectDeletedRows();
                 MessageBox.Show(Properties.Resources.GeneralExceptionMessage, Globals.Application.AssemblyTitle,
                                 MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(ex);
@@ -442,6 +442,22 @@ namespace SalesVision
         #endregion Event handlers
 
         #region Methods
+
+        /// <summary>
+        /// Undoes the deletions that a failed save left pending, and keeps every other pending
+        /// change. Periods come before businesses, and businesses before their forecasts, so a
+        /// restored row finds its restored parent.
+        /// </summary>
+        private static void RejectDeletedRows()
+        {
+            foreach (DataTable table in Data.DataSet.Tables)
+            {
+                foreach (DataRow row in table.Select("", "", DataViewRowState.Deleted))
+                {
+                    row.RejectChanges();
+                }
+            }
+        }
 
         private void SetDataBindings()
         {
@@ -624,9 +640,9 @@ namespace SalesVision
 
         private void SetStatusBarInfo(string text)
         {
-            // BeginInvoke queues the text change on the UI thread, so it appears after the current
-            // handler finishes, not at the moment of the call.
-            BeginInvoke(new MethodInvoker(delegate { infoCommand.Text = text; }));
+            // The status bar is painted at once, so the text shows while a save is running.
+            infoCommand.Text = text;
+            statusBar.Update();
         }
 
         private void SaveData()
@@ -769,9 +785,9 @@ namespace SalesVision
 
         private void clockTimer_Tick(object sender, EventArgs e)
         {
-            // DateTime.Now is read twice, so date and time can come from different ticks at
-            // midnight.
-            clockCommand.Text = DateTime.Now.ToLongDateString() + " " + DateTime.Now.ToShortTimeString();
+            // DateTime.Now is read once, so date and time come from the same moment.
+            DateTime now = DateTime.Now;
+            clockCommand.Text = now.ToLongDateString() + " " + now.ToShortTimeString();
         }
 
         #endregion Clock
@@ -794,6 +810,14 @@ namespace SalesVision
                 profitForecastBindingSource.EndEdit();
                 economicIndicatorsBindingSource.EndEdit();
                 SaveData();
+                // A failed save leaves the edits pending: the window stays open unless the user
+                // agrees to lose them.
+                if (Data.DataSet.HasChanges() && MessageBox.Show(Properties.Resources.UnsavedDataOnRefreshDataMessage,
+                        Globals.Application.AssemblyTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.No)
+                {
+                    e.Cancel = true;
+                    return;
+                }
 
                 Cursor.Current = Cursors.WaitCursor;
                 Hide();
@@ -814,8 +838,9 @@ namespace SalesVision
             try
             {
                 ReportsDataForm form = new ReportsDataForm();
-                // ShowDialog blocks until the reports data form closes; it is not disposed here.
+                // ShowDialog blocks until the reports data form closes; it is disposed then.
                 form.ShowDialog();
+                form.Dispose();
             }
             catch (Exception ex)
             {

@@ -113,6 +113,7 @@ namespace SalesVision
             {
                 AboutForm frm = new AboutForm();
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -145,6 +146,7 @@ namespace SalesVision
                     if (mandatory)
                         this.Close();
                 }
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -285,6 +287,7 @@ namespace SalesVision
                 this.SaveData();
                 CustomerForm frm = new CustomerForm(null);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -321,8 +324,7 @@ namespace SalesVision
                     {
                         // Only the first selected row is deleted, even when several rows are
                         // selected. The deletion is saved at once. If the save fails, the catch
-                        // below calls RejectChanges, which undoes every pending change in the data
-                        // set, not just this delete.
+                        // below undoes the deletion and keeps the other pending changes.
                         customersGrid.SelectedItems[0].GetRow().Delete();
                         Data.SaveAllData();
                         UpdateCommands();
@@ -332,7 +334,7 @@ namespace SalesVision
             }
             catch (Exception ex)
             {
-                Data.DataSet.RejectChanges();
+                RejectDeletedRows();
                 MessageBox.Show(Resources.GeneralExceptionMessage, Globals.Application.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(ex);
             }
@@ -342,15 +344,15 @@ namespace SalesVision
         {
             try
             {
-                int[] customersID = new int[customersGrid.SelectedItems.Count];
+                List<int> customersID = new List<int>();
                 for (int i = 0; i < customersGrid.SelectedItems.Count; i++)
                 {
-                    // Every selected item is parsed as a customer ID. A selected group or other
-                    // non-record row has no CustomerID value and throws here. ShowCustomerReport,
-                    // by contrast, filters rows by RowType.
-                    customersID[i] = int.Parse(customersGrid.SelectedItems[i].GetRow().Cells["CustomerID"].Value.ToString());
+                    // Only record rows are parsed as customer IDs, as in ShowCustomerReport; a
+                    // selected group row has no CustomerID value.
+                    if (customersGrid.SelectedItems[i].GetRow().RowType == RowType.Record)
+                        customersID.Add(int.Parse(customersGrid.SelectedItems[i].GetRow().Cells["CustomerID"].Value.ToString()));
                 }
-                Emailing.SendEmail(customersID);
+                Emailing.SendEmail(customersID.ToArray());
             }
             catch (Exception ex)
             {
@@ -374,12 +376,13 @@ namespace SalesVision
                 }
                 if (e.Item.Key == "CustomersLabelsReport")
                 {
-                    int[] customersID = new int[customersGrid.SelectedItems.Count];
-                    for (int i = 0; i < customersID.Length; i++)
+                    List<int> customersID = new List<int>();
+                    for (int i = 0; i < customersGrid.SelectedItems.Count; i++)
                     {
-                        customersID[i] = int.Parse(customersGrid.SelectedItems[i].GetRow().Cells["CustomerID"].Value.ToString());
+                        if (customersGrid.SelectedItems[i].GetRow().RowType == RowType.Record)
+                            customersID.Add(int.Parse(customersGrid.SelectedItems[i].GetRow().Cells["CustomerID"].Value.ToString()));
                     }
-                    Reports.ShowCustomersLabelsReportForm(customersID);
+                    Reports.ShowCustomersLabelsReportForm(customersID.ToArray());
                 }
                 if (e.Item.Key == "SendEmail")
                 {
@@ -422,6 +425,7 @@ namespace SalesVision
                 this.SaveData();
                 PeriodForm frm = new PeriodForm(null);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -449,9 +453,8 @@ namespace SalesVision
         }
 
         /// <summary>
-        /// Pending edits are saved before the delete. That way, a RejectChanges in the catch only
-        /// rolls back the failed delete and not earlier work. The grid raises DeletingRecords,
-        /// which asks the user to confirm.
+        /// Pending edits are saved before the delete. A failed delete is rolled back alone, and
+        /// earlier work is kept. The grid raises DeletingRecords, which asks the user to confirm.
         /// </summary>
         private void DeletePeriod()
         {
@@ -462,7 +465,7 @@ namespace SalesVision
             }
             catch (Exception ex)
             {
-                Data.DataSet.RejectChanges();
+                RejectDeletedRows();
                 MessageBox.Show(Resources.GeneralExceptionMessage, Globals.Application.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(ex);
             }
@@ -549,6 +552,7 @@ namespace SalesVision
                 this.SaveData();
                 BusinessForm frm = new BusinessForm(null);
                 frm.ShowDialog();
+                frm.Dispose();
             }
             catch (Exception ex)
             {
@@ -578,13 +582,13 @@ namespace SalesVision
         {
             try
             {
-                // Unlike DeletePeriod, nothing is saved before this delete. The RejectChanges in
-                // the catch therefore also discards any unsaved edits made before it.
+                // Unlike DeletePeriod, nothing is saved before this delete. A failed delete is
+                // rolled back alone, and unsaved edits made before it are kept.
                 periodsGrid.Delete();
             }
             catch (Exception ex)
             {
-                Data.DataSet.RejectChanges();
+                RejectDeletedRows();
                 MessageBox.Show(Resources.GeneralExceptionMessage, Globals.Application.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(ex);
             }

@@ -50,10 +50,10 @@ namespace SalesVision
                 // and 0.7 on the previous trend.
                 sf2InitialForecastStTxtBox.Value = sf2ATrimestersAvgTxtBox.Value;
                 sf2ForecastSt1TxtBox.Value = 0.2 * (double)sf2ATrimester4TxtBox.Value + 0.8 * (double)sf2InitialForecastStTxtBox.Value;
-                // Unlike the later trend steps, the first one takes 0.3 of the level itself, not
-                // of a level difference, because no earlier level exists. With a level of 84 and
-                // an initial trend of 0, Trend1 = 0.3*84 = 25.2.
-                sf2Trend1TxtBox.Value = 0.3 * (double)sf2ForecastSt1TxtBox.Value + 0.7 * (double)sf2InitialTrendTxtBox.Value;
+                // Like the later trend steps, the first one takes 0.3 of the level change, here
+                // from the initial level. With an initial level of 80, a level of 84 and an
+                // initial trend of 0, Trend1 = 0.3*(84-80) = 1.2.
+                sf2Trend1TxtBox.Value = 0.3 * ((double)sf2ForecastSt1TxtBox.Value - (double)sf2InitialForecastStTxtBox.Value) + 0.7 * (double)sf2InitialTrendTxtBox.Value;
 
                 // The level blends year B's previous quarter with the previous level plus trend.
                 // Each pair of lines depends on the one before it, so this order must be kept.

@@ -116,6 +116,7 @@ namespace SalesVision
                 SaveData();
                 var form = new ExpenseForm(null);
                 form.ShowDialog();
+                form.Dispose();
             }
             catch (Exception e)
             {
@@ -167,9 +168,8 @@ namespace SalesVision
             }
             catch (Exception e)
             {
-                // RejectChanges undoes every pending change in the whole DataSet, not just this
-                // deletion.
-                Data.DataSet.RejectChanges();
+                // Only the deletion is undone; other pending changes stay for the next save.
+                RejectDeletedRows();
                 MessageBox.Show(Properties.Resources.GeneralExceptionMessage, Globals.Application.AssemblyTitle,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(e);
@@ -189,6 +189,7 @@ namespace SalesVision
                 SaveData();
                 var form = new ReceiptForm(null);
                 form.ShowDialog();
+                form.Dispose();
             }
             catch (Exception e)
             {
@@ -221,7 +222,7 @@ namespace SalesVision
             try
             {
                 // Same rules as DeleteExpense: only the first selected row, and a failure rolls
-                // back all pending changes in the DataSet.
+                // back the deletion alone.
                 if (receiptsGrid.SelectedItems.Count > 0)
                 {
                     if (MessageBox.Show(Properties.Resources.DeleteDataConfirmationMessage, Globals.Application.AssemblyTitle, MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
@@ -235,7 +236,7 @@ namespace SalesVision
             }
             catch (Exception e)
             {
-                Data.DataSet.RejectChanges();
+                RejectDeletedRows();
                 MessageBox.Show(Properties.Resources.GeneralExceptionMessage, Globals.Application.AssemblyTitle,
                     MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(e);

@@ -77,6 +77,8 @@ namespace SalesVision
             }
             catch (Exception ex)
             {
+                // A failed save undoes this form's changes alone; other pending changes stay.
+                Data.DataSet.Settings.RejectChanges();
                 MessageBox.Show(global::SalesVision.Properties.Resources.GeneralExceptionMessage, Application.AssemblyTitle, MessageBoxButtons.OK, MessageBoxIcon.Error);
                 ExceptionHandler.RecordException(ex);
             }

@@ -152,22 +152,26 @@ namespace SalesVision.Tests
         }
 
         [Fact]
-        public void FailedSaveRejectsEveryPendingChangeAndKeepsNoneOfThem()
+        public void FailedSaveKeepsThePendingChangesForTheNextSave()
         {
             string folder = TestDatabase.Create();
             AddPeriod("2023");
             Data.SaveAllData();
             Data.DataSet.Periods[0].PeriodName = "2024";
             Data.DataSet.Customers.AddCustomersRow(Data.DataSet.Customers.NewCustomersRow());
-            TestDatabase.Execute(folder, "DROP TABLE Customers;");
+            TestDatabase.Execute(folder, "CREATE TRIGGER Refuse BEFORE INSERT ON Customers BEGIN SELECT RAISE(ABORT, 'refused'); END;");
 
             Assert.ThrowsAny<Exception>(() => Data.SaveAllData());
 
-            Assert.False(Data.DataSet.HasChanges());
-            Assert.Equal("2023", Data.DataSet.Periods[0].PeriodName);
-            Assert.Empty(Data.DataSet.Customers);
             // The period was posted before the customer failed, and was rolled back with it.
             Assert.Equal("2023", TestDatabase.Execute(folder, "SELECT PeriodName FROM Periods;"));
+            Assert.True(Data.DataSet.HasChanges());
+            Assert.Equal("2024", Data.DataSet.Periods[0].PeriodName);
+            Assert.Single(Data.DataSet.Customers);
+
+            TestDatabase.Execute(folder, "DROP TRIGGER Refuse;");
+            Data.SaveAllData();
+            Assert.Equal("2024 1", TestDatabase.Execute(folder, "SELECT PeriodName || ' ' || (SELECT Count(*) FROM Customers) FROM Periods;"));
         }
 
         [Fact]

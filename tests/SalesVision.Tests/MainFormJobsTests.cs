@@ -1,8 +1,12 @@
 using System;
 using System.IO;
 using System.Linq;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
+using System.Text;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using Janus.Windows.ExplorerBar;
 using Janus.Windows.GridEX;
@@ -187,6 +191,22 @@ namespace SalesVision.Tests
         }
 
         [Fact]
+        public void ClosingAfterAFailedSaveKeepsTheWindowUnlessTheEditsMayBeLost()
+        {
+            string folder = Work("", (form, ui, db) =>
+            {
+                Type(form, "tcfHeatingTxtBox=75");
+                TestDatabase.Execute(db, "CREATE TRIGGER Refuse BEFORE UPDATE ON TotalCostForecast BEGIN SELECT RAISE(ABORT, 'refused'); END;");
+                ui.Answer = DialogResult.No;
+                form.Close();
+                Assert.True(form.Visible);
+                TestDatabase.Execute(db, "DROP TRIGGER Refuse;");
+                ui.Answer = DialogResult.Yes;
+            }, Resources.GeneralExceptionMessage, Resources.UnsavedDataOnRefreshDataMessage);
+            Assert.Equal(75.0, TestDatabase.Execute(folder, "SELECT Heating FROM TotalCostForecast;"));
+        }
+
+        [Fact]
         public void RefreshReloadsWhatChangedInTheDatabase()
         {
             Work("", (form, ui, db) =>
@@ -248,6 +268,48 @@ namespace SalesVision.Tests
             string added = File.ReadAllText(log).Substring((int)length);
             Assert.StartsWith("Product Version: " + Globals.Application.FullAssemblyVersion, added);
             Assert.Contains("no such table: Receipts", added);
+        }
+
+        [Fact]
+        public void TheExceptionsTimersConnectionCheckLetsGoOfEachAnswer()
+        {
+            // A proxy on this machine that answers every request with 200 and keeps the connection.
+            TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+            listener.Start();
+            new Thread(() =>
+            {
+                while (true)
+                {
+                    NetworkStream stream = listener.AcceptTcpClient().GetStream();
+                    new Thread(() =>
+                    {
+                        StreamReader reader = new StreamReader(stream);
+                        byte[] answer = Encoding.ASCII.GetBytes("HTTP/1.1 200 OK\r\nContent-Length: 2\r\n\r\nOK");
+                        while (reader.ReadLine() != null)
+                        {
+                            while (reader.ReadLine() != "") { }
+                            stream.Write(answer, 0, answer.Length);
+                        }
+                    }) { IsBackground = true }.Start();
+                }
+            }) { IsBackground = true }.Start();
+            IWebProxy proxy = WebRequest.DefaultWebProxy;
+            WebRequest.DefaultWebProxy = new WebProxy("http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port);
+            try
+            {
+                // The proxy takes two connections at a time: an answer left open would hold one.
+                for (int i = 0; i < 3; i++)
+                {
+                    Task<bool> check = Task.Run(() => InternetConnection.IsComputerConnected());
+                    Assert.True(check.Wait(10000));
+                    Assert.True(check.Result);
+                }
+            }
+            finally
+            {
+                WebRequest.DefaultWebProxy = proxy;
+                listener.Stop();
+            }
         }
 
         [Fact]

@@ -97,6 +97,13 @@ namespace SalesVision.Tests
                     Assert.Equal(forecasts[q], (double)points[q], 6);
                 }
 
+                // The second method: its first trend is 0.3 of the level's change from the initial level.
+                for (int i = 0; i < 12; i++)
+                {
+                    Ui.Find<NumericEditBox>(form, "sf2A" + Months[i] + "TxtBox").Text = i < 9 ? "100" : "160";
+                }
+
+                Assert.Equal(new[] { 115, 124, 2.7, 126.7 }, new[] { "InitialForecastSt", "ForecastSt1", "Trend1", "TrendForecastTrimester1" }.Select(b => Math.Round(value("sf2" + b + "TxtBox"), 6)));
                 Close(form);
                 Assert.Equal(90.0, TestDatabase.Execute(folder, "SELECT AJanuary FROM HistoricalSalesForecast;"));
                 Assert.Empty(ui.Messages);

@@ -284,6 +284,7 @@ namespace SalesVision.Reporting
 
                 MemoryStream fileMemoryStream = new MemoryStream(logoImageData, true);
                 fileMemoryStream.Write(logoImageData, 0, logoImageDataUpperBound);
+                fileMemoryStream.Position = 0;
 
                 // The bitmap is decoded only to measure the logo's width.
                 Bitmap image = new Bitmap(fileMemoryStream);
@@ -292,6 +293,8 @@ namespace SalesVision.Reporting
                 // the bitmap's width, plus a 200-unit gap. For example, a 120-pixel logo puts the
                 // text at 120 * 17 + 200 = 2240.
                 report.Fields["ReportsHeaderDataSubreportField"].Subreport.Fields["ReportHeaderDataField"].Left = image.PhysicalDimension.Width * 17f + 200f;
+                image.Dispose();
+                fileMemoryStream.Dispose();
             }
         }
 
