@@ -344,15 +344,7 @@ namespace SalesVision
         {
             try
             {
-                List<int> customersID = new List<int>();
-                for (int i = 0; i < customersGrid.SelectedItems.Count; i++)
-                {
-                    // Only record rows are parsed as customer IDs, as in ShowCustomerReport; a
-                    // selected group row has no CustomerID value.
-                    if (customersGrid.SelectedItems[i].GetRow().RowType == RowType.Record)
-                        customersID.Add(int.Parse(customersGrid.SelectedItems[i].GetRow().Cells["CustomerID"].Value.ToString()));
-                }
-                Emailing.SendEmail(customersID.ToArray());
+                Emailing.SendEmail(SelectedCustomersID().ToArray());
             }
             catch (Exception ex)
             {
@@ -376,13 +368,7 @@ namespace SalesVision
                 }
                 if (e.Item.Key == "CustomersLabelsReport")
                 {
-                    List<int> customersID = new List<int>();
-                    for (int i = 0; i < customersGrid.SelectedItems.Count; i++)
-                    {
-                        if (customersGrid.SelectedItems[i].GetRow().RowType == RowType.Record)
-                            customersID.Add(int.Parse(customersGrid.SelectedItems[i].GetRow().Cells["CustomerID"].Value.ToString()));
-                    }
-                    Reports.ShowCustomersLabelsReportForm(customersID.ToArray());
+                    Reports.ShowCustomersLabelsReportForm(SelectedCustomersID().ToArray());
                 }
                 if (e.Item.Key == "SendEmail")
                 {
@@ -396,7 +382,11 @@ namespace SalesVision
             }
         }
 
-        private void ShowCustomerReport()
+        /// <summary>
+        /// The IDs of the selected customers. Only record rows are read: a selected group row has
+        /// no CustomerID value.
+        /// </summary>
+        private List<int> SelectedCustomersID()
         {
             List<int> customersID = new List<int>();
             for (int i = 0; i < customersGrid.SelectedItems.Count; i++)
@@ -406,6 +396,12 @@ namespace SalesVision
                     customersID.Add(int.Parse(customersGrid.SelectedItems[i].GetRow().Cells["CustomerID"].Value.ToString()));
                 }
             }
+            return customersID;
+        }
+
+        private void ShowCustomerReport()
+        {
+            List<int> customersID = SelectedCustomersID();
             // When no record rows are selected, the user is told to pick a customer, and no report
             // opens.
             if (customersID.Count == 0)
