@@ -254,7 +254,7 @@ namespace SalesVision
                         DeleteMonthlyRevenue();
                         break;
                     case "ReportsData":
-                        ShowReportsDataform();
+                        ShowReportsDataForm();
                         break;
                     case "Report":
                         ShowReport();
@@ -510,9 +510,9 @@ namespace SalesVision
                                 break;
                             case "Receipts":
                                 DataRowView receiptsDataRowView = row.DataRow as DataRowView;
-                                SalesVisionDataSet.ReceiptsRow receiptssRow =
+                                SalesVisionDataSet.ReceiptsRow receiptsRow =
                                     receiptsDataRowView.Row as SalesVisionDataSet.ReceiptsRow;
-                                EditReceipt(receiptssRow.ReceiptID);
+                                EditReceipt(receiptsRow.ReceiptID);
                                 break;
                             case "Expenses":
                                 DataRowView expensesDataRowView = row.DataRow as DataRowView;
@@ -833,7 +833,7 @@ namespace SalesVision
             }
         }
 
-        private void ShowReportsDataform()
+        private void ShowReportsDataForm()
         {
             try
             {

@@ -282,8 +282,8 @@ namespace SalesVision
             monthlyRevenuesCtxMenu = Menu(monthlyRevenuesGrid, deleteMonthlyRevenueCommand);
             editCustomerCommand = new ButtonCommand { Key = "Edit", Text = "Επεξεργασία" };
             deleteCustomerCommand = new ButtonCommand { Key = "Delete", Text = "Διαγραφή" };
-            buttonCommand1 = new ButtonCommand { Key = "EditColumns", Text = "Στήλες" };
-            customersContextMenu = Menu(customersGrid, editCustomerCommand, deleteCustomerCommand, buttonCommand1);
+            editCustomersColumnsCommand = new ButtonCommand { Key = "EditColumns", Text = "Στήλες" };
+            customersContextMenu = Menu(customersGrid, editCustomerCommand, deleteCustomerCommand, editCustomersColumnsCommand);
             editExpenseCommand = new ButtonCommand { Key = "Edit", Text = "Επεξεργασία" };
             deleteExpenseCommand = new ButtonCommand { Key = "Delete", Text = "Διαγραφή" };
             editExpensesColumnsCommand = new ButtonCommand { Key = "EditColumns", Text = "Στήλες" };
@@ -572,13 +572,13 @@ namespace SalesVision
             FlowLayoutPanel promotion = Column();
             tcfSellersFeesTxtBox = Box(nameof(tcfSellersFeesTxtBox), promotion, "Αμοιβές πωλητών", tc, "SellersFees", tcChanged);
             tcfMarketingServicesTxtBox = Box(nameof(tcfMarketingServicesTxtBox), promotion, "Υπηρεσίες μάρκετινγκ", tc, "MarketingServices", tcChanged);
-            txfDistributionServicesTxtBox = Box(nameof(txfDistributionServicesTxtBox), promotion, "Υπηρεσίες διανομής", tc, "DistributionServices", tcChanged);
+            tcfDistributionServicesTxtBox = Box(nameof(tcfDistributionServicesTxtBox), promotion, "Υπηρεσίες διανομής", tc, "DistributionServices", tcChanged);
             tcfPromotionStaffWagesTxtBox = Box(nameof(tcfPromotionStaffWagesTxtBox), promotion, "Σύνολο προσωπικού", tc, "PromotionStaffWages", readOnly: true);
             uiGroupBox22 = Group("Προσωπικό προώθησης", null, promotion);
             FlowLayoutPanel selling = Column();
             tcfDistributionTransportaionExpensesTxtBox = Box(nameof(tcfDistributionTransportaionExpensesTxtBox), selling, "Μεταφορικά διανομής", tc, "DistributionTransportaionExpenses", tcChanged);
             tcfWarehousesOfficesRentsTxtBox = Box(nameof(tcfWarehousesOfficesRentsTxtBox), selling, "Ενοίκια αποθηκών, γραφείων", tc, "WarehousesOfficesRents", tcChanged);
-            txfPromotionExpensesTxtBox = Box(nameof(txfPromotionExpensesTxtBox), selling, "Έξοδα προβολής", tc, "PromotionExpenses", tcChanged);
+            tcfPromotionExpensesTxtBox = Box(nameof(tcfPromotionExpensesTxtBox), selling, "Έξοδα προβολής", tc, "PromotionExpenses", tcChanged);
             tcfEmployeesInsurance2TxtBox = Box(nameof(tcfEmployeesInsurance2TxtBox), selling, "Ασφάλιση υπαλλήλων", tc, "EmployeesInsurance2", tcChanged);
             tcfSellingExpensesTxtBox = Box(nameof(tcfSellingExpensesTxtBox), selling, "Σύνολο διάθεσης", tc, "SellingExpenses", readOnly: true);
             uiGroupBox21 = Group("Έξοδα λειτουργίας διάθεσης", totalCostBody, uiGroupBox22, selling);

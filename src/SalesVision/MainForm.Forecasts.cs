@@ -234,8 +234,8 @@ namespace SalesVision
                 // the final total can add them alongside Total3.
                 tcfTotal4TxtBox.Value = tcfTotalOperationalCommandExpensesTxtBox.Value;
                 pfAdministrativeExpensesTxtBox.Value = tcfTotal4TxtBox.Value;
-                tcfPromotionStaffWagesTxtBox.Value = (double)tcfSellersFeesTxtBox.Value + (double)tcfMarketingServicesTxtBox.Value + (double)txfDistributionServicesTxtBox.Value;
-                tcfSellingExpensesTxtBox.Value = (double)tcfPromotionStaffWagesTxtBox.Value + (double)tcfDistributionTransportaionExpensesTxtBox.Value + (double)tcfWarehousesOfficesRentsTxtBox.Value + (double)txfPromotionExpensesTxtBox.Value + (double)tcfEmployeesInsurance2TxtBox.Value;
+                tcfPromotionStaffWagesTxtBox.Value = (double)tcfSellersFeesTxtBox.Value + (double)tcfMarketingServicesTxtBox.Value + (double)tcfDistributionServicesTxtBox.Value;
+                tcfSellingExpensesTxtBox.Value = (double)tcfPromotionStaffWagesTxtBox.Value + (double)tcfDistributionTransportaionExpensesTxtBox.Value + (double)tcfWarehousesOfficesRentsTxtBox.Value + (double)tcfPromotionExpensesTxtBox.Value + (double)tcfEmployeesInsurance2TxtBox.Value;
                 tcfTotal5TxtBox.Value = tcfSellingExpensesTxtBox.Value;
                 pfsellingExpensesTxtBox.Value = tcfTotal5TxtBox.Value;
                 tcfExtraordinaryExpensesTxtBox.Value = (double)tcfMachineDamageTxtBox.Value + (double)tcfVehiclesDamageTxtBox.Value + (double)tcfFinesTxtBox.Value + (double)tcfCharityPurposesTxtBox.Value + (double)tcfFinancialPenaltiesTxtBox.Value + (double)tcfJudicialExpensesTxtBox.Value;
@@ -435,7 +435,7 @@ namespace SalesVision
                         {
                             // This is a column index and is used to read the same column in every
                             // data row.
-                            int TotalCellRowIndex = Cell.Column.Index;  // Ευρετήριο -ή θέση- της τιμής του εκάστοτε αθροίσματος που εξετάζεται ως προς να αποθηκευτεί στο {Τ Ο Τ Α Λ}
+                            int TotalCellColumnIndex = Cell.Column.Index;  // Ευρετήριο -ή θέση- της τιμής του εκάστοτε αθροίσματος που εξετάζεται ως προς να αποθηκευτεί στο {Τ Ο Τ Α Λ}
                             double CellsTotalValue = 0; // Μηδενισμός της μεταβλητής που αθροίζει κάθε φορά τα Μ Ο Ν Α Δ Ι Κ Α   Σ Ο Λ Α  Γ Ρ Α Μ Μ Ω Ν X X X X  για να αποθηκευτούν στο ΤΟΤΑΛ 
                             // Για κάθε μονάδα (ανά χρόνο όλων εκείνων των μηνών) πολλαπλασίασε το σύνολα όλων των μηνώνχρόνου με την αντίστοιχη τιμή της μονάδας
 
@@ -449,9 +449,9 @@ namespace SalesVision
                                     lineUnitPrice = double.Parse(recordRow.Cells["UnitPrice"].Value.ToString());
                                 }
 
-                                if (recordRow.Cells[TotalCellRowIndex].Value != null && recordRow.Cells[TotalCellRowIndex].Value != DBNull.Value)
+                                if (recordRow.Cells[TotalCellColumnIndex].Value != null && recordRow.Cells[TotalCellColumnIndex].Value != DBNull.Value)
                                 {
-                                    lineMonthAmount = double.Parse(recordRow.Cells[TotalCellRowIndex].Value.ToString());
+                                    lineMonthAmount = double.Parse(recordRow.Cells[TotalCellColumnIndex].Value.ToString());
                                 }
 
                                 MonthlyAmountMultPrice = lineUnitPrice * lineMonthAmount;
@@ -508,7 +508,7 @@ namespace SalesVision
 
 	    #endregion
 
-		#region Εconomic Indicators Event Handlers
+		#region Economic Indicators Event Handlers
 
 		/// <summary>
 		/// Each ratio is set to 0 when its denominator is 0, so that no Infinity or NaN is shown.

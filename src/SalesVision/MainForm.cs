@@ -257,15 +257,11 @@ namespace SalesVision
         private Janus.Windows.EditControls.UIGroupBox uiGroupBox21;
         private Janus.Windows.EditControls.UIGroupBox uiGroupBox22;
         private Janus.Windows.GridEX.EditControls.NumericEditBox tcfExternalPartnersFeesTxtBox;
-        /// <summary>
-        /// Field names here do not all share the tcf prefix: some start with txf. Any code that
-        /// looks these fields up by name must use the names as declared.
-        /// </summary>
-        private Janus.Windows.GridEX.EditControls.NumericEditBox txfDistributionServicesTxtBox;
+        private Janus.Windows.GridEX.EditControls.NumericEditBox tcfDistributionServicesTxtBox;
         private Janus.Windows.GridEX.EditControls.NumericEditBox tcfPromotionStaffWagesTxtBox;
         private Janus.Windows.GridEX.EditControls.NumericEditBox tcfMarketingServicesTxtBox;
         private Janus.Windows.GridEX.EditControls.NumericEditBox tcfSellersFeesTxtBox;
-        private Janus.Windows.GridEX.EditControls.NumericEditBox txfPromotionExpensesTxtBox;
+        private Janus.Windows.GridEX.EditControls.NumericEditBox tcfPromotionExpensesTxtBox;
         private Janus.Windows.GridEX.EditControls.NumericEditBox tcfSellingExpensesTxtBox;
         private Janus.Windows.GridEX.EditControls.NumericEditBox tcfEmployeesInsurance2TxtBox;
         private Janus.Windows.GridEX.EditControls.NumericEditBox tcfWarehousesOfficesRentsTxtBox;
@@ -406,7 +402,7 @@ namespace SalesVision
         private System.Windows.Forms.BindingSource marketTrendSalesForecastBindingSource;
         private Janus.Windows.Ribbon.ButtonCommand changeDatabaseCommand;
         private Janus.Windows.Ribbon.StatusBarPanel infoCommand;
-        private Janus.Windows.Ribbon.ButtonCommand buttonCommand1;
+        private Janus.Windows.Ribbon.ButtonCommand editCustomersColumnsCommand;
         private Janus.Windows.Ribbon.RibbonContextMenu receiptsContextMenu;
         private Janus.Windows.Ribbon.ButtonCommand editReceiptCommand;
         private Janus.Windows.Ribbon.ButtonCommand deleteReceiptCommand;
