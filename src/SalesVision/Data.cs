@@ -15,7 +15,7 @@ namespace SalesVision
     {
         #region Static Properties
         /// <summary>
-        /// Gets or sets the the datasets file path
+        /// Gets or sets the datasets file path
         /// </summary>
         public static string DatabaseFilePath
         {
@@ -24,8 +24,7 @@ namespace SalesVision
                 // The file holds a folder path, which is joined directly with the database file
                 // name. It therefore has to end with a path separator, or the two run together
                 // into one wrong file name.
-                string path = System.IO.File.ReadAllText(Globals.Application.DataPath + "DatabaseFilePath.txt");
-                return path;
+                return System.IO.File.ReadAllText(Globals.Application.DataPath + "DatabaseFilePath.txt");
             }
             set
             {
@@ -488,7 +487,7 @@ namespace SalesVision
                     OleDbCommand cmd = new OleDbCommand() { CommandText = "SELECT Count(*) AS Result FROM Periods WHERE [Periods.PeriodName]=? AND NOT Periods.PeriodID=?;", Connection = connection };
                     // A null name is searched as an empty string, because the ? placeholders need
                     // a value rather than a null.
-                    cmd.Parameters.AddWithValue("PeriodName", (object)periodName ?? "");
+                    cmd.Parameters.AddWithValue("PeriodName", periodName ?? "");
                     // With no ID, every row is compared against -33 instead, so the check covers
                     // all periods. This only works while no period has the ID -33.
                     cmd.Parameters.AddWithValue("PeriodID", periodID != null ? periodID.Value : -33);
@@ -505,7 +504,7 @@ namespace SalesVision
                     if (openedConn)
                         connection.Close();
                 }
-                return count >= 1 ? true : false;
+                return count >= 1;
             }
         }
         #endregion
@@ -531,8 +530,8 @@ namespace SalesVision
                         openedConn = true;
                     }
                     OleDbCommand cmd = new OleDbCommand() { CommandText = "SELECT Count(*) AS Result FROM Customers WHERE [Customers.LastName]=? AND Customers.FirstName=?;", Connection = connection };
-                    cmd.Parameters.AddWithValue("LastName", (object)lastName ?? "");
-                    cmd.Parameters.AddWithValue("FirstName", (object)firstName ?? "");
+                    cmd.Parameters.AddWithValue("LastName", lastName ?? "");
+                    cmd.Parameters.AddWithValue("FirstName", firstName ?? "");
                     r = cmd.ExecuteReader();
                     if (r == null) throw new Exception("variable reader=null");
                     r.Read();
@@ -544,7 +543,7 @@ namespace SalesVision
                     if (openedConn)
                         connection.Close();
                 }
-                return count >= 1 ? true : false;
+                return count >= 1;
             }
             /// <summary>
             /// True when any customer already uses this custom ID; a null ID is searched as an
@@ -564,7 +563,7 @@ namespace SalesVision
                         openedConn = true;
                     }
                     OleDbCommand cmd = new OleDbCommand() { CommandText = "SELECT Count(*) AS Result FROM Customers WHERE [Customers.CustomID]=?;", Connection = connection };
-                    cmd.Parameters.AddWithValue("CustomID", (object)customID ?? "");
+                    cmd.Parameters.AddWithValue("CustomID", customID ?? "");
                     r = cmd.ExecuteReader();
                     if (r == null) throw new Exception("variable reader=null");
                     r.Read();
@@ -576,7 +575,7 @@ namespace SalesVision
                     if (openedConn)
                         connection.Close();
                 }
-                return count >= 1 ? true : false;
+                return count >= 1;
             }
         }
         #endregion
@@ -611,7 +610,7 @@ namespace SalesVision
                     if (openedConn)
                         connection.Close();
                 }
-                return count >= 1 ? true : false;
+                return count >= 1;
             }
             /// <summary>
             /// Returns the highest receipt serial number, or 0 when the table is empty, because MAX
@@ -676,7 +675,7 @@ namespace SalesVision
                         openedConn = true;
                     }
                     OleDbCommand cmd = new OleDbCommand() { CommandText = "SELECT Count(*) AS Result FROM Expenses WHERE [Expenses.documentNo]=?;", Connection = connection };
-                    cmd.Parameters.AddWithValue("documentNo", (object)documentNo ?? "");
+                    cmd.Parameters.AddWithValue("documentNo", documentNo ?? "");
                     r = cmd.ExecuteReader();
                     if (r == null) throw new Exception("variable reader=null");
                     r.Read();
@@ -688,7 +687,7 @@ namespace SalesVision
                     if (openedConn)
                         connection.Close();
                 }
-                return count >= 1 ? true : false;
+                return count >= 1;
             }
         }
         #endregion

@@ -35,8 +35,6 @@ namespace SalesVision
             {
                 // Every tick returns straight away unless the computer has a network connection.
                 if (!InternetConnection.IsComputerConnected()) return;
-
-                bool exceptionsExist = File.Exists(AppDomain.CurrentDomain.BaseDirectory + Globals.Application.AssemblyProduct + "Exceptions.txt");
             }
             catch (Exception excp)
             {

@@ -37,11 +37,11 @@ namespace SalesVision
                 // aplicación
                 SetDataBindings();
 
-                ((Control) tcfTotal1TxtBox).DataBindings.Add("Value", pcfTotal1TxtBox, "Value", false,
+                tcfTotal1TxtBox.DataBindings.Add("Value", pcfTotal1TxtBox, "Value", false,
                                                              DataSourceUpdateMode.OnPropertyChanged);
-                ((Control) tcfTotal2TxtBox).DataBindings.Add("Value", pcfTotal2TxtBox, "Value", false,
+                tcfTotal2TxtBox.DataBindings.Add("Value", pcfTotal2TxtBox, "Value", false,
                                                              DataSourceUpdateMode.OnPropertyChanged);
-                ((Control) tcfTotal3TxtBox).DataBindings.Add("Value", pcfFinalTotalTxtBox, "Value", false,
+                tcfTotal3TxtBox.DataBindings.Add("Value", pcfFinalTotalTxtBox, "Value", false,
                                                              DataSourceUpdateMode.OnPropertyChanged);
 
                 // Suspende las actualizaciones de ForecastsDataSource en los controles que la tienen definida para ello
@@ -122,8 +122,7 @@ namespace SalesVision
                 navigationPanel.SelectedPanel = periodsNavigationPanel;
                 // Find returns -1 when no period has IsDefault set, and that value is then
                 // assigned to Position unchanged.
-                int positionForCurrentPeriod = periodsBindingSource.Find("IsDefault", true);
-                periodsBindingSource.Position = positionForCurrentPeriod;
+                periodsBindingSource.Position = periodsBindingSource.Find("IsDefault", true);
             }
             catch (Exception ex)
             {

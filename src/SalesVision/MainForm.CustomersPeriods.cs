@@ -491,8 +491,6 @@ namespace SalesVision
                 businessPanel.Text = Resources.PeriodText;
                 if (periodsGrid.SelectedItems.Count > 0 && periodsGrid.SelectedItems[0].RowType == RowType.Record)
                 {
-                    DataRowView selectedPeriodRowView = periodsGrid.GetRow().DataRow as DataRowView;
-                    SalesVisionDataSet.PeriodsRow selectedPeriodRow = selectedPeriodRowView.Row as SalesVisionDataSet.PeriodsRow;
                     forecastsTab.Visible = true;
                     businessPanel.Text = Resources.PeriodText + " " + periodsGrid.SelectedItems[0].GetRow().Cells["PeriodName"].Text;
                 }

@@ -441,7 +441,6 @@ namespace SalesVision
 
                             foreach (GridEXRow recordRow in monthlyRevenuesGrid.GetDataRows()) // Διάβασμα ανα γραμμή εγγράφων του πίνακα
                             {
-                                double MonthlyAmountMultPrice = 0;
                                 double lineUnitPrice = 0;
                                 double lineMonthAmount = 0;
                                 if (recordRow.Cells["UnitPrice"].Value != null && recordRow.Cells["UnitPrice"].Value != DBNull.Value)
@@ -454,9 +453,7 @@ namespace SalesVision
                                     lineMonthAmount = double.Parse(recordRow.Cells[TotalCellColumnIndex].Value.ToString());
                                 }
 
-                                MonthlyAmountMultPrice = lineUnitPrice * lineMonthAmount;
-
-                                CellsTotalValue = CellsTotalValue + MonthlyAmountMultPrice;
+                                CellsTotalValue = CellsTotalValue + lineUnitPrice * lineMonthAmount;
                             }
 
                             // An InvalidOperationException from setting a total cell is ignored,

@@ -316,10 +316,9 @@ namespace SalesVision.Reporting
             report.Document.PrinterSettings = pageSettings.PrinterSettings;
 
             report.DataSource.Recordset = Data.DataSet.HistoricalSalesForecast;
-            string filterString = "BusinessID = " + businessID.ToString();
             // The report shows only this business's rows. The Select below applies the same
             // condition to read the one row that feeds the chart.
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "BusinessID = " + businessID.ToString();
             SalesVisionDataSet.HistoricalSalesForecastRow[] rows = (SalesVisionDataSet.HistoricalSalesForecastRow[])(Data.DataSet.HistoricalSalesForecast.Select("BusinessID=" + businessID.ToString()));
             // The business must have a HistoricalSalesForecast row. With none, rows[0] throws
             // IndexOutOfRangeException and no report is shown.
@@ -437,8 +436,7 @@ namespace SalesVision.Reporting
             report.Document.PrinterSettings = pageSettings.PrinterSettings;
 
             report.DataSource.Recordset = Data.DataSet.MarketTrendSalesForecast;
-            string filterString = "BusinessID = " + businessID.ToString();
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "BusinessID = " + businessID.ToString();
 
             SalesVisionDataSet.MarketTrendSalesForecastRow[] rows = (SalesVisionDataSet.MarketTrendSalesForecastRow[])(Data.DataSet.MarketTrendSalesForecast.Select("BusinessID=" + businessID.ToString()));
             // Throws IndexOutOfRangeException when the business has no MarketTrendSalesForecast
@@ -546,8 +544,7 @@ namespace SalesVision.Reporting
             report.Document.PrinterSettings = pageSettings.PrinterSettings;
 
             report.DataSource.Recordset = Data.DataSet.ProductionCostForecast;
-            string filterString = "BusinessID = " + businessID.ToString();
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "BusinessID = " + businessID.ToString();
             SalesVisionDataSet.ProductionCostForecastRow[] rows = (SalesVisionDataSet.ProductionCostForecastRow[])(Data.DataSet.ProductionCostForecast.Select("BusinessID=" + businessID.ToString()));
             // Throws IndexOutOfRangeException when the business has no ProductionCostForecast row,
             // which stops the report before it renders.
@@ -634,8 +631,7 @@ namespace SalesVision.Reporting
             // The main report is bound to the business's Businesses row. The expense and revenue
             // subreports get the whole forecast tables, with no filter set here.
             report.DataSource.Recordset = Data.DataSet.Businesses;
-            string filterString = "BusinessID = " + businessID.ToString();
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "BusinessID = " + businessID.ToString();
 
             report.Fields["MonthlyAnalysisExpensesSubreportField"].Subreport.DataSource.Recordset = Data.DataSet.MonthlyExpensesForecast;
             report.Fields["MonthlyAnalysisRevenuesSubreportField"].Subreport.DataSource.Recordset = Data.DataSet.MonthlyRevenuesForecast;
@@ -749,8 +745,7 @@ namespace SalesVision.Reporting
             report.Document.PrinterSettings = pageSettings.PrinterSettings;
 
             report.DataSource.Recordset = Data.DataSet.TotalCostForecast;
-            string filterString = "BusinessID = " + businessID.ToString();
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "BusinessID = " + businessID.ToString();
 
             // additionalValues needs at least three entries, which go to Total1Field, Total2Field
             // and Total3Field in order.
@@ -837,8 +832,7 @@ namespace SalesVision.Reporting
             report.Document.PrinterSettings = pageSettings.PrinterSettings;
 
             report.DataSource.Recordset = Data.DataSet.ProfitForecast;
-            string filterString = "BusinessID = " + businessID.ToString();
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "BusinessID = " + businessID.ToString();
 
             PrepareReportsHeaderDataSubreportField();
         }
@@ -919,8 +913,7 @@ namespace SalesVision.Reporting
             report.Document.PrinterSettings = pageSettings.PrinterSettings;
 
             report.DataSource.Recordset = Data.DataSet.EconomicIndicators;
-            string filterString = "BusinessID = " + businessID.ToString();
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "BusinessID = " + businessID.ToString();
 
             PrepareReportsHeaderDataSubreportField();
         }
@@ -1255,9 +1248,8 @@ namespace SalesVision.Reporting
             report.Document.PrinterSettings = pageSettings.PrinterSettings;
 
             report.DataSource.Recordset = Data.DataSet.Receipts;
-            string filterString = "ReceiptID = " + receiptID.ToString();
             // Limits the Receipts table to the single ReceiptID.
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "ReceiptID = " + receiptID.ToString();
 
             PrepareReportsHeaderDataSubreportField();
         }
@@ -1345,8 +1337,7 @@ namespace SalesVision.Reporting
             report.DataSource.Recordset = Data.DataSet.Receipts;
             // Date literals go between # signs and are written month first. Both bounds are
             // inclusive and carry no time, so the range ends at midnight at the start of toDate.
-            string filterString = "PaymentDate >= #" + fromDate.ToString("MM/dd/yyyy") + "# AND PaymentDate <= #" + toDate.ToString("MM/dd/yyyy") + "#";
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "PaymentDate >= #" + fromDate.ToString("MM/dd/yyyy") + "# AND PaymentDate <= #" + toDate.ToString("MM/dd/yyyy") + "#";
 
             // The month group's header and footer are shown or hidden together.
             report.Sections["MonthGroupFooter"].Visible = showMonthlyGroup;
@@ -1437,8 +1428,7 @@ namespace SalesVision.Reporting
             report.DataSource.Recordset = Data.DataSet.Expenses;
             // Uses the same inclusive, time-free date range as the receipts report, applied to
             // ExpenseDate.
-            string filterString = "ExpenseDate >= #" + fromDate.ToString("MM/dd/yyyy") + "# AND ExpenseDate <= #" + toDate.ToString("MM/dd/yyyy") + "#";
-            report.DataSource.Filter = filterString;
+            report.DataSource.Filter = "ExpenseDate >= #" + fromDate.ToString("MM/dd/yyyy") + "# AND ExpenseDate <= #" + toDate.ToString("MM/dd/yyyy") + "#";
             PrepareReportsHeaderDataSubreportField();
         }
 
